@@ -1,0 +1,10 @@
+namespace VelraTra.Services
+{
+    /// <summary>
+    /// Reports the name of the environment the app runs in.
+    /// </summary>
+    public interface IEnvironmentService
+    {
+        public string GetEnvironmentName();
+    }
+}

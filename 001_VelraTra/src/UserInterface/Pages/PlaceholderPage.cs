@@ -1,0 +1,12 @@
+namespace VelraTra.UserInterface.Pages;
+
+/// <summary>
+/// Minimal page that shows only a fixed text label.
+/// </summary>
+public class PlaceholderPage : ContentPage {
+    public PlaceholderPage() {
+        var label = new Label { Text = "Hello world" };
+
+        Content = label;
+    }
+}
