@@ -6,6 +6,13 @@ namespace VelraTra.Core.Models.User
 	public class EditUserCreditCardRequest : EditUserRequest
 	{
 		public MobileCardInfo MobileCardInfo { get; set; }
+		/// <summary>
+		/// The same card as MobileCardInfo.
+		/// </summary>
+		public MobileCardInfo CardInfo { get => MobileCardInfo; set => MobileCardInfo = value; }
+		public DateTime ExpirationDate { get; set; }
+		public int UserId { get; set; }
+		public bool HasExistingPaymentInfo { get; set; }
 	}
 	/// <summary>
 	/// Raw card number and CVC, so take care how instances are logged or kept.

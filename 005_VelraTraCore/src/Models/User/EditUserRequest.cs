@@ -22,6 +22,12 @@ namespace VelraTra.Core.Models.User
         public string StripeTokenId { get; set; }
         public string CheckoutPin { get; set; }
         public string Password { get; set; }
+        public bool? OptInAutoRenew { get; set; }
+        public string State { get; set; }
+        /// <summary>
+        /// Tenant of the account, for the calls that take no tenant argument.
+        /// </summary>
+        public string TenantName { get; set; }
     }
 
     /// <summary>
@@ -64,6 +70,13 @@ namespace VelraTra.Core.Models.User
         public string SystemId { get; set; }
         public string SystemName { get; set; }
         public bool? UserHasActiveCards { get; set; }
+
+        /// <summary>
+        /// Outcome of a card update; ReasonDescription tells why it was refused.
+        /// </summary>
+        public bool Result { get; set; }
+        public string ReasonDescription { get; set; }
+        public bool InvalidExpirationDate { get; set; }
 
         public class ErrorItem
         {

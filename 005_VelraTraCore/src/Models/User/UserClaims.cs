@@ -10,5 +10,10 @@ namespace VelraTra.Core.Models.User
 		public string Email { get; set; }
 		public string SystemId { get; set; }
 		public List<string> Roles { get; set; }
+		/// <summary>
+		/// Subject and tenant read from the signed-in rider's identity.
+		/// </summary>
+		public string Subject { get; set; }
+		public string Tenant { get; set; }
 	}
 }

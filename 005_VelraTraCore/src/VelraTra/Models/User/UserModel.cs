@@ -28,6 +28,10 @@ namespace VelraTra.Models.User
 
 		public string ZipCode { get; set; }
 
+		public string State { get; set; }
+
+		public string PreferredUsername { get; set; }
+
 		public bool? OptInAutoRenew { get; set; }
 
 		public bool? OptInEmail { get; set; }

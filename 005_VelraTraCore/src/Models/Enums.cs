@@ -1,0 +1,95 @@
+namespace VelraTra.Core.Models
+{
+	/// <summary>
+	/// Outcome of a registration, renewal or pass purchase. Success and Successful are the same
+	/// value, as callers test either name.
+	/// </summary>
+	public enum RegistrationStatus
+	{
+		Success = 0,
+		Successful = Success,
+		Error = 1,
+		Declined = 2,
+		UnknownError = 3,
+		ProcessingError = 4,
+		PaymentError = 5
+	}
+
+	/// <summary>
+	/// Card brand; the wire value is UserModel.CardType.
+	/// </summary>
+	public enum CardType
+	{
+		None = -1,
+		Visa = 0,
+		MasterCard = 1,
+		AmericanExpress = 2,
+		Discover = 3
+	}
+
+	public enum BikeType
+	{
+		Classic = 0,
+		EBike = 1
+	}
+
+	/// <summary>
+	/// Image a dock shows for its bike. The OK values stand for a bike whose battery is not read.
+	/// </summary>
+	public enum BikeTypeAndBatteryLevel
+	{
+		Acoustic = 0,
+		Electric_NoBattery = 1,
+		Electric_LowBattery = 2,
+		Electric_MidBattery = 3,
+		Electric_FullBattery = 4,
+		StandardBikeOK = Acoustic,
+		ElectricBikeOK = Electric_FullBattery
+	}
+
+	public enum BatteryLevels
+	{
+		DockEmpty = 0
+	}
+
+	public enum DeleteUserAccountErrors
+	{
+		HasFees,
+		HasBlockOnAccount,
+		AccountIsRenting,
+		AccountNotInGoodStanding
+	}
+
+	public enum MobileCheckoutError
+	{
+		None = 0,
+		Declined,
+		BikeNoLongerAvailable,
+		DockNoLongerResponding,
+		InternalProviderError,
+		RiderReportedDockMismatch,
+		FailedToRelayUnlockCommandToeLock
+	}
+
+	public enum CheckoutBikeStatus
+	{
+		Failed
+	}
+
+	/// <summary>
+	/// The names are the gateway's error codes.
+	/// </summary>
+	public enum PromoCodeValidationErrors
+	{
+		InvalidCodeError,
+		InvalidUseError,
+		ErrorRetrievingCode
+	}
+
+	public enum LocationType
+	{
+		Unknown,
+		Station,
+		Dockless
+	}
+}
