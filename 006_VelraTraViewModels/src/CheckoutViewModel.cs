@@ -25,6 +25,35 @@ public partial class CheckoutViewModel : ViewModelBase, IComponentQueryAttributa
     private readonly IUserManager _userManager;
     #endregion
 
+    #region Constructor
+    public CheckoutViewModel(
+        IComponentNavigation componentNavigation,
+        IPortalRepository portalRepository,
+        ISelectedSystemManager selectedSystemManager,
+        IRefreshHelper refreshHelper,
+        IAlertService alertService,
+        IAppResourceService appResourceService,
+        IUserManager userManager)
+    {
+        _componentNavigation = componentNavigation;
+        _portalRepository = portalRepository;
+        _selectedSystemManager = selectedSystemManager;
+        _refreshHelper = refreshHelper;
+        _alertService = alertService;
+        _appResourceService = appResourceService;
+        _userManager = userManager;
+        // The statuses after which the gateway reports no further progress for a checkout.
+        _checkoutCompleteStatuses = new[]
+        {
+            CheckoutProgressStatus.Completed,
+            CheckoutProgressStatus.Error,
+            CheckoutProgressStatus.BikeUnavailable,
+            CheckoutProgressStatus.Timeout,
+            CheckoutProgressStatus.RequestExpired
+        };
+    }
+    #endregion
+
     #region Observable fields
     [ObservableProperty]
     private string? _stationName;
@@ -120,7 +149,7 @@ public partial class CheckoutViewModel : ViewModelBase, IComponentQueryAttributa
                         { "CanUnlockMultipleBikes", canUnlockMultipleBikes }
                     };
 
-                    await _componentNavigation.NavigateToAsync<CheckoutSuccessViewModel>(NavigationConstants.CheckoutDrawerComponent, queryParams, animate: true);
+                    await _componentNavigation.NavigateToAsync<CheckoutSuccessViewModel>(NavigationConstants.CheckoutDrawerComponent, queryParams, animated: true);
                     CheckoutInProgress = false;
                 }
                 else if (checkoutProgress.Status == CheckoutProgressStatus.Error)

@@ -6,8 +6,6 @@ using VelraTra.Core;
 using VelraTra.Core.Models;
 using VelraTra.Core.Models.System;
 using VelraTra.Core.Services;
-using VelraTra.Services;
-using VelraTra.ViewModels.EstablishSystem;
 using VelraTra.ViewModels.Managers;
 
 namespace VelraTra.ViewModels;

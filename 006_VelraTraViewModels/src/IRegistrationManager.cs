@@ -1,6 +1,5 @@
 using VelraTra.Core;
 using VelraTra.Core.Models.Membership;
-using VelraTra.Core.Models.Payment;
 using VelraTra.Core.Models.Registration;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;

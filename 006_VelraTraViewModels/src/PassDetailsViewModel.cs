@@ -1,7 +1,6 @@
 using VelraTra.API.Interfaces;
 using VelraTra.Core.Models.Membership;
 using VelraTra.ViewModels.Managers;
-using VelraTra.ViewModels.Messages;
 using VelraTra.Core.Services;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;

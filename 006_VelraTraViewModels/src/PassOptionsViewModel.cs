@@ -1,9 +1,7 @@
 using VelraTra.API.Interfaces;
-using VelraTra.Core.Enums;
 using VelraTra.Core.Models.Membership;
 using VelraTra.Core.Services;
 using VelraTra.ViewModels.Managers;
-using VelraTra.ViewModels.Messages;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;

@@ -2,7 +2,6 @@ using VelraTra.API.Interfaces;
 using VelraTra.Core;
 using VelraTra.Core.Models.Membership;
 using VelraTra.Core.Models.Registration;
-using VelraTra.ViewModels.Models;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using ReactiveUI;

@@ -9,7 +9,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System.Text.RegularExpressions;
 using System.Globalization;
-using VelraTra.Core.Models.Purchase;
 
 namespace VelraTra.ViewModels.Purchase;
 

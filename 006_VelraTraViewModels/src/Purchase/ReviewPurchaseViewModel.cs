@@ -4,7 +4,6 @@ using VelraTra.Core.Models;
 using VelraTra.Core.Models.Membership;
 using VelraTra.Core.Models.Registration;
 using VelraTra.Core.Services;
-using VelraTra.Core.Units;
 using VelraTra.ViewModels.Helpers;
 using VelraTra.ViewModels.Managers;
 using CommunityToolkit.Mvvm.ComponentModel;
