@@ -36,11 +36,79 @@ using VelraTra.Core.Services;
 using VelraTra.ViewModels;
 using VelraTra.ViewModels.Helpers;
 using Componentizer;
+using CommunityToolkit.Maui.Markup;
+using VelraTra.API;
+using VelraTra.API.Helpers;
+using VelraTra.API.Interfaces;
+using VelraTra.API.Repositories;
+using VelraTra.Services;
 
 namespace VelraTra;
 
 public static class MauiProgram
 {
+    /// <summary>
+    /// Builds the app: the libraries, every view model and page, and the services their
+    /// constructors ask for. Called by the platform's application delegate.
+    /// </summary>
+    public static MauiApp CreateMauiApp()
+    {
+        var builder = MauiApp.CreateBuilder();
+        builder
+            .UseMauiApp<App>()
+            .UseMauiCommunityToolkit()
+            .UseMauiCommunityToolkitMarkup()
+            .UseMauiMaps()
+            .UseShiny()
+            // The checkout drawer shows these views for their view models.
+            .RegisterComponents(componentNavigation =>
+            {
+                componentNavigation.RegisterView<CheckoutViewModel, CheckoutView>();
+                componentNavigation.RegisterView<CheckoutSuccessViewModel, CheckoutSuccessView>();
+            })
+#if IOS
+            .ConfigureMauiHandlers(handlers =>
+            {
+                handlers.AddHandler<Microsoft.Maui.Controls.Maps.Map, QuaraVelMapHandler>();
+                handlers.AddHandler<VelraTra.UserInterface.Views.Buttons.ApplePayButton, VelraTra.Platforms.iOS.ApplePayButtonHandler>();
+            })
+            .RegisterFirebase()
+#endif
+            .RegisterViewModels()
+            .RegisterViews();
+
+#if IOS
+        EntryHandler.Mapper.AppendToMapping(nameof(AutofillEntry), AutofillEntryMapper.Map);
+        QuaraVelEntryHandler.AddDone();
+#endif
+        FormHandler.RemoveBorders();
+
+        builder.Services.AddPush<QuaraVelPushDelegate>();
+
+        #region Services
+
+        builder.Services.AddSingleton<IAppConfigurationService, AppConfigurationService>();
+        builder.Services.AddSingleton<IAppResourceService, AppResourceService>();
+        builder.Services.AddSingleton<IAppPreferencesService, AppPreferencesService>();
+        builder.Services.AddSingleton<IAppVersionService, AppVersionService>();
+        builder.Services.AddSingleton<IAlertService, AlertService>();
+        builder.Services.AddSingleton<INavigationProvider, ShellNavigationProvider>();
+        builder.Services.AddSingleton<IPushRegistrationService, PushRegistrationService>();
+        // One instance keeps the PKCE verifier between the authorize URL and its response.
+        builder.Services.AddSingleton<IAccessTokenProvider, AccessTokenProvider>();
+        builder.Services.AddSingleton<IRequestProvider, RequestProvider>();
+        builder.Services.AddSingleton<IUriHelper, UriHelper>();
+        builder.Services.AddSingleton<IPortalRepository, PortalRepository>();
+        builder.Services.AddSingleton<IAccountRepository, AccountRepository>();
+        builder.Services.AddSingleton<IRegistrationRepository, RegistrationRepository>();
+        builder.Services.AddSingleton<ConfirmSystemLocationHelper>();
+        builder.Services.AddSingleton<IAutoUpdateTaskHelper, AutoUpdateTaskHelper>();
+
+        #endregion
+
+        return builder.Build();
+    }
+
     public static MauiAppBuilder RegisterViewModels(this MauiAppBuilder mauiAppBuilder)
     {
         mauiAppBuilder.Services.AddSingleton<ISelectedSystemManager, SelectedSystemManager>();

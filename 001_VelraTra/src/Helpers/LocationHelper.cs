@@ -21,7 +21,15 @@ public class LocationHelper
     /// </summary>
     public async Task<PermissionStatus> CheckLocationPermissions()
     {
+#if IOS
         var locationPermissions = await Permissions.CheckStatusAsync<Permissions.LocationWhenInUse>();
+#else
+        // Essentials' Permissions has no implementation off the device; there the device's
+        // Geolocation refuses with a PermissionException while location is not allowed.
+        var locationPermissions = PermissionStatus.Granted;
+        try { await Geolocation.Default.GetLastKnownLocationAsync(); }
+        catch (PermissionException) { locationPermissions = PermissionStatus.Denied; }
+#endif
         _locationPermissionStatus = locationPermissions == PermissionStatus.Granted;
         return locationPermissions;
     }
@@ -36,9 +44,9 @@ public class LocationHelper
     /// Returns null when permission is missing, when the lookup fails or when the 10-second timeout
     /// passes.
     /// </summary>
-    public async Task<Location> GetUserCurrentLocationAsync(bool goToAllLocationsPage = false)
+    public async Task<Location> GetUserCurrentLocationAsync(bool goToAllLocationsPage = false, bool forceRequestPermissions = false)
     {
-        var hasLocationPermissions = await CheckLocationPermissions();
+        var hasLocationPermissions = forceRequestPermissions ? await CheckAndRequestLocationPermission() : await CheckLocationPermissions();
 
         if (hasLocationPermissions != PermissionStatus.Granted)
         {
@@ -91,6 +99,10 @@ public class LocationHelper
     /// </summary>
     public async Task<PermissionStatus> CheckAndRequestLocationPermission()
     {
+#if !IOS
+        // Off the device there is no system dialog to show; the status is read as above.
+        return await CheckLocationPermissions();
+#else
         PermissionStatus status = await Permissions.CheckStatusAsync<Permissions.LocationWhenInUse>();
 
         if (status == PermissionStatus.Granted)
@@ -107,5 +119,6 @@ public class LocationHelper
         // Prompting for Permission
         status = await Permissions.RequestAsync<Permissions.LocationWhenInUse>();
         return status;
+#endif
     }
 }

@@ -1688,4 +1688,58 @@ public class AppResources {
             return ResourceManager.GetString("Trip", resourceCulture);
         }
     }
+
+    public static string BikeLimit {
+        get {
+            return ResourceManager.GetString("BikeLimit", resourceCulture);
+        }
+    }
+
+    public static string BicycleTransitWebsite {
+        get {
+            return ResourceManager.GetString("BicycleTransitWebsite", resourceCulture);
+        }
+    }
+
+    public static string AlertMessageCreditCardUpdateErrorTitle {
+        get {
+            return ResourceManager.GetString("AlertMessageCreditCardUpdateErrorTitle", resourceCulture);
+        }
+    }
+
+    public static string AlertMessageCreditCardUpdateErrorMessage {
+        get {
+            return ResourceManager.GetString("AlertMessageCreditCardUpdateErrorMessage", resourceCulture);
+        }
+    }
+
+    public static string AlertMessageCreditCardUpdateSucessTitle {
+        get {
+            return ResourceManager.GetString("AlertMessageCreditCardUpdateSucessTitle", resourceCulture);
+        }
+    }
+
+    public static string AlertMessageCreditCardUpdateSucessMessage {
+        get {
+            return ResourceManager.GetString("AlertMessageCreditCardUpdateSucessMessage", resourceCulture);
+        }
+    }
+
+    public static string SettingsChangeSuccessTitle {
+        get {
+            return ResourceManager.GetString("SettingsChangeSuccessTitle", resourceCulture);
+        }
+    }
+
+    public static string SettingsChangeSuccessBody {
+        get {
+            return ResourceManager.GetString("SettingsChangeSuccessBody", resourceCulture);
+        }
+    }
+
+    public static string SettingsChangeErrorBody {
+        get {
+            return ResourceManager.GetString("SettingsChangeErrorBody", resourceCulture);
+        }
+    }
 }

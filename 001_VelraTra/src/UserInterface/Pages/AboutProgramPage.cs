@@ -1,3 +1,4 @@
+using VelraTra.Resources.Translations;
 using VelraTra.ViewModels;
 using VelraTra.UserInterface.Views;
 
@@ -33,7 +34,7 @@ public class AboutProgramPage : ContentPageBase<AboutProgramViewModel>
 		 
         var termsAndConditionsButton = new LeftAlignedButton
         {
-            Text = Resources.Translations.AppResources.TermsAndConditions,
+            Text = AppResources.TermsAndConditions,
             ImageSource = new FileImageSource { File = "terms_conditions_icon.png" }
 		};
         termsAndConditionsButton.Clicked += async (s, e) =>

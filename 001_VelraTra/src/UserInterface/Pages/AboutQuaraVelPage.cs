@@ -1,3 +1,4 @@
+using VelraTra.Resources.Translations;
 using VelraTra.ViewModels;
 using VelraTra.UserInterface.Views;
 using System.Reactive.Linq;
@@ -15,13 +16,13 @@ public class AboutQuaraVelPage : ContentPageBase<AboutQuaraVelViewModel>
 
     protected override View SetupUI()
     {
-        Title = Resources.Translations.AppResources.AboutQuaraVelPageTitle;
+        Title = AppResources.AboutQuaraVelPageTitle;
 
         // The operator link sits between a lead-in span and a closing period, so all three spans
         // must keep this order to read as one sentence.
         var underlineBicycleTransitLink = new HyperlinkSpan
         {
-            Text = Resources.Translations.AppResources.BicycleTransitWebsite,
+            Text = AppResources.BicycleTransitWebsite,
             Url = "https://www.operator-site.example/",
             FontFamily = "OpenSansRegular"
         };
@@ -30,7 +31,7 @@ public class AboutQuaraVelPage : ContentPageBase<AboutQuaraVelViewModel>
         formattedString.Spans.Add(
             new Span
             {
-                Text= Resources.Translations.AppResources.AboutQuaraVelPageWebsite,
+                Text= AppResources.AboutQuaraVelPageWebsite,
                 FontFamily = "OpenSansRegular"
             });
         formattedString.Spans.Add(underlineBicycleTransitLink);
@@ -43,7 +44,7 @@ public class AboutQuaraVelPage : ContentPageBase<AboutQuaraVelViewModel>
         // A plain span styled as a link; only the tap recognizer added below makes it respond.
         var howItWorksLink = new Span
         {
-            Text = Resources.Translations.AppResources.HowItWorks,
+            Text = AppResources.HowItWorks,
             TextDecorations = TextDecorations.Underline,
             TextColor = (Color)App.ResourceDictionary["Colors"]["QuaraVelBlue"]
         };
@@ -61,7 +62,7 @@ public class AboutQuaraVelPage : ContentPageBase<AboutQuaraVelViewModel>
         howToUseParagraph.Spans.Add(
             new Span
             {
-                Text = Resources.Translations.AppResources.AboutQuaraVelPageHowItWorks,
+                Text = AppResources.AboutQuaraVelPageHowItWorks,
                 FontFamily = "OpenSansRegular"
             });
         howToUseParagraph.Spans.Add(howItWorksLink);
@@ -81,7 +82,7 @@ public class AboutQuaraVelPage : ContentPageBase<AboutQuaraVelViewModel>
             Children =
             {
                 new Label {
-                    Text = Resources.Translations.AppResources.AboutQuaraVelPageParagraph
+                    Text = AppResources.AboutQuaraVelPageParagraph
                 },
                 new Image {
                     Source = ImageSource.FromFile("about_quaravel_page_img.png"),

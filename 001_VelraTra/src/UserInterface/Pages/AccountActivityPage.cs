@@ -6,6 +6,7 @@ using VelraTra.UserInterface.Views;
 using Microsoft.Maui.Controls.Shapes;
 using static CommunityToolkit.Maui.Markup.GridRowsColumns;
 using VelraTra.Core.Extensions;
+using VelraTra.UserInterface.Pages.Profile.ActivityDetails;
 
 namespace VelraTra.UserInterface.Pages;
 

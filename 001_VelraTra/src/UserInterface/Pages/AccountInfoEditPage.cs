@@ -14,7 +14,6 @@ using VelraTra.UserInterface.Alerts;
 using VelraTra.UserInterface.Views;
 using CommunityToolkit.Maui.Markup.LeftToRight;
 using FFImageLoading;
-using VelraTra.API.Core.Exceptions;
 using Microsoft.Maui.Platform;
 using static CommunityToolkit.Maui.Markup.GridRowsColumns;
 
@@ -52,7 +51,9 @@ namespace VelraTra.UserInterface.Pages {
     protected override View SetupUI() {
       // Disconnects the toolkit's automatic scroll-to-focused-entry behaviour while this page is
       // built.
+#if IOS
       KeyboardAutoManagerScroll.Disconnect();
+#endif
       Shell.SetTabBarIsVisible(this, false);
 
       //Editing member info

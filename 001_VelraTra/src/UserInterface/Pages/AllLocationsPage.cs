@@ -1,3 +1,4 @@
+using VelraTra.Resources.Translations;
 using System.Reactive.Linq;
 using VelraTra.ViewModels;
 using VelraTra.Core.Models.System;
@@ -16,7 +17,7 @@ public class AllLocationsPage : ReactiveContentPageBase<AllLocationsViewModel>
     private Grid _grid;
     private readonly Entry _entry = new()
     {
-        Placeholder = Resources.Translations.AppResources.FilterLabel,
+        Placeholder = AppResources.FilterLabel,
         ClearButtonVisibility = ClearButtonVisibility.WhileEditing,
         MinimumHeightRequest = 48
     };
@@ -28,7 +29,7 @@ public class AllLocationsPage : ReactiveContentPageBase<AllLocationsViewModel>
 
     protected override View SetupUI()
     {
-        Title = Resources.Translations.AppResources.AllLocationsPageHeader;
+        Title = AppResources.AllLocationsPageHeader;
         // Two-way binding: typing in the entry sets the view model's Filter, and clearing Filter
         // in code empties the entry.
         _entry.Bind<Entry, AllLocationsViewModel, string>(Entry.TextProperty, getter: vm => vm.Filter, setter: (vm, filter) => vm.Filter = filter);

@@ -117,7 +117,7 @@ namespace VelraTra.UserInterface.Pages
                 Source = "show_icon"
             }
             .Bind(VisualElement.IsVisibleProperty, nameof(ViewModel.ShowPassword), BindingMode.OneWay, new FuncConverter<bool, bool>(showPassword => !showPassword))
-            .BindCommand(vm => vm.ToggleShowPasswordCommand);
+            .BindCommand((CreateProfileViewModel vm) => vm.ToggleShowPasswordCommand);
 
             // Shown only while the password is visible and tinted, so the icon signals the current
             // state; both buttons share row 4 and exactly one is visible at a time.
@@ -140,7 +140,7 @@ namespace VelraTra.UserInterface.Pages
                 }
             }
             .Bind(VisualElement.IsVisibleProperty, nameof(ViewModel.ShowPassword), BindingMode.OneWay)
-            .BindCommand(vm => vm.ToggleShowPasswordCommand);
+            .BindCommand((CreateProfileViewModel vm) => vm.ToggleShowPasswordCommand);
 
             var nextButton = new Button()
             {
@@ -148,7 +148,7 @@ namespace VelraTra.UserInterface.Pages
                 Margin = new Thickness(24, 0, 24, 0),
                 Text = AppResources.Next,
             }
-            .BindCommand(vm => vm.NextCommand);
+            .BindCommand((CreateProfileViewModel vm) => vm.NextCommand);
 
             var footer = new SignInFooterButton();
 

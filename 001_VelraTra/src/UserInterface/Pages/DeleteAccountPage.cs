@@ -70,7 +70,7 @@ namespace VelraTra.UserInterface.Pages
                                     new HyperlinkSpan(true)
                                     {
                                         Text = AppResources.NotRidingDeleteAccountDescriptionHyperlink,
-                                        Url = Routing.ManagePassesPage,
+                                        Url = nameof(ManagePassesPage),
                                         TextDecorations = TextDecorations.None,
                                         FontSize = 16,
                                         FontFamily = FontFamilies.OpenSansRegular

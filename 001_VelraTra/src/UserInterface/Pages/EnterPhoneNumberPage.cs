@@ -91,7 +91,7 @@ namespace VelraTra.UserInterface.Pages
                     ? AppResources.SendMyCode : ViewModel.IsAccountEdit ? AppResources.Done : AppResources.Next,
                 VerticalOptions = LayoutOptions.End
             }
-            .BindCommand(vm => vm.NextCommand);
+            .BindCommand((EnterPhoneNumberViewModel vm) => vm.NextCommand);
 
             var footer = new SignInFooterButton();
 

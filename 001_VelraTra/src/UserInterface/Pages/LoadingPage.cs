@@ -5,8 +5,10 @@ using VelraTra.ViewModels;
 using VelraTra.ViewModels.Events;
 using CommunityToolkit.Maui.Markup;
 using Microsoft.Maui.Controls.Shapes;
+#if IOS
 using Foundation;
 using UIKit;
+#endif
 using static CommunityToolkit.Maui.Markup.GridRowsColumns;
 
 namespace VelraTra.UserInterface.Pages;
@@ -155,10 +157,14 @@ public class LoadingPage : ContentPageBase<LoadingPageViewModel>
             // for the user to come back, so the loop checks again right away.
             if (result == false) // settings
             {
+#if IOS
                 var app = UIApplication.SharedApplication;
                 NSUrl settingsUrl = new NSUrl("App-Prefs:root");
                 if (app.CanOpenUrl(settingsUrl))
                     app.OpenUrl(settingsUrl);
+#else
+                AppInfo.ShowSettingsUI();
+#endif
             }
 
             connectivityInformation = Connectivity.Current.NetworkAccess;

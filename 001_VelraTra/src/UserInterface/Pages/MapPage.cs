@@ -13,7 +13,6 @@ using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls.Maps;
 using Microsoft.Maui.Maps;
 using static CommunityToolkit.Maui.Markup.GridRowsColumns;
-using static CommunityToolkit.Maui.Markup.Markup;
 using Map = Microsoft.Maui.Controls.Maps.Map;
 
 namespace VelraTra.UserInterface.Pages;

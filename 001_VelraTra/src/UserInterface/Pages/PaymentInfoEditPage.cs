@@ -108,7 +108,7 @@ namespace VelraTra.UserInterface.Pages
                     new BoxView { Color = Colors.DarkGrey, ZIndex = -1, HeightRequest = 40 }
                         .ColumnSpan(2), 
 
-                    _creditCard = new IconEntry {
+                    (_creditCard = new IconEntry {
                         IconName = "credit_card_icon",
                         Entry = new AutofillEntry {
                             Placeholder = AppResources.CardNumber,
@@ -121,7 +121,7 @@ namespace VelraTra.UserInterface.Pages
                             Behaviors = { new MaskedBehavior { Mask = "XXXX XXXX XXXX XXXX"} }
                         }.Bind(Entry.TextProperty, "MobileCardInfo.CardNumber"),
                         _contentType = "creditcardnumber"
-                    }.Row(1).ColumnSpan(2),
+                    }.Row(1).ColumnSpan(2)),
 
                     new IconEntry {
                         IconName = "calendar_icon",

@@ -84,7 +84,7 @@ public class PhoneNumberVerificationPage : ContentPageBase<PhoneNumberVerificati
             Text = AppResources.SubmitCode,
             Style = (Style)App.ResourceDictionary["Styles"]["ButtonBlue"],
             VerticalOptions = LayoutOptions.End
-        }.BindCommand(vm => vm.SubmitCodeCommand);
+        }.BindCommand((PhoneNumberVerificationViewModel vm) => vm.SubmitCodeCommand);
 
         _newCodeLabel = new Label
         {

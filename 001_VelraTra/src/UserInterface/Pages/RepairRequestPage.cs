@@ -1,4 +1,4 @@
-using VelraTra.Resources;
+using VelraTra.Resources.Translations;
 using VelraTra.ViewModels;
 using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Markup;
@@ -35,12 +35,12 @@ public class RepairRequestPage : ContentPageBase<RepairRequestPageViewModel>
         Label bikeNumberLabel = new Label
         {
             TextColor = (Color)App.ResourceDictionary["Colors"]["QuaraVelGray"],
-            Text = Translations.AppResources.BikeNumberRequired,
+            Text = AppResources.BikeNumberRequired,
         }.ColumnSpan(2);
 
         Entry bikeNumberEntry = new Entry
         {
-            Placeholder = Translations.AppResources.BikeNumber,
+            Placeholder = AppResources.BikeNumber,
             HorizontalOptions = LayoutOptions.Start,
             Keyboard = Keyboard.Numeric,
             MaxLength = 10,
@@ -69,7 +69,7 @@ public class RepairRequestPage : ContentPageBase<RepairRequestPageViewModel>
         // number; it does not change the form.
         gestureRecognizer.Tapped += async (s, e) =>
         {
-            await Shell.Current.DisplayAlert(Translations.AppResources.FindBikeNumberTitle, Translations.AppResources.FindBikeNumberMessage, Translations.AppResources.Ok);
+            await Shell.Current.DisplayAlert(AppResources.FindBikeNumberTitle, AppResources.FindBikeNumberMessage, AppResources.Ok);
             return;
         };
 
@@ -91,7 +91,7 @@ public class RepairRequestPage : ContentPageBase<RepairRequestPageViewModel>
         Label repairRequestOptionsLabel = new Label
         {
             TextColor = (Color)App.ResourceDictionary["Colors"]["QuaraVelGray"],
-            Text = Translations.AppResources.IdentifyTheIssue,
+            Text = AppResources.IdentifyTheIssue,
         }.ColumnSpan(2);
 
         // Two-column vertical grid, so options fill left to right and then wrap to the next row.
@@ -145,7 +145,7 @@ public class RepairRequestPage : ContentPageBase<RepairRequestPageViewModel>
         {
             Margin = new Thickness(0),
             HeightRequest = 75,
-            Placeholder = Translations.AppResources.DescribeTheRepairPlaceholder,
+            Placeholder = AppResources.DescribeTheRepairPlaceholder,
             MaxLength = 400
         };
 
@@ -164,7 +164,7 @@ public class RepairRequestPage : ContentPageBase<RepairRequestPageViewModel>
         // overlay that appears while IsLoading is true is what covers the button mid-request.
         Button submitButton = new Button
         {
-            Text = Translations.AppResources.SubmitRequest,
+            Text = AppResources.SubmitRequest,
             Style = (Style)App.ResourceDictionary["Styles"]["ButtonBlue"],
             VerticalOptions = LayoutOptions.End,
         }.ColumnSpan(2);
@@ -247,8 +247,8 @@ public class RepairRequestPage : ContentPageBase<RepairRequestPageViewModel>
                 ActionButtonFont = Microsoft.Maui.Font.OfSize("OpenSans-Bold", 14),
             };
 
-            string text = Translations.AppResources.RepairRequestSubmittedSnackbarMessage;
-            string actionButtonText = Translations.AppResources.Ok;
+            string text = AppResources.RepairRequestSubmittedSnackbarMessage;
+            string actionButtonText = AppResources.Ok;
             TimeSpan duration = TimeSpan.FromSeconds(3);
 
             // Null action: the OK button only dismisses the snackbar, which also closes by itself

@@ -1,4 +1,4 @@
-using VelraTra.Core.Analytics;
+using VelraTra.UserInterface.Pages.Registration;
 using VelraTra.Core.Models.User;
 using VelraTra.Resources.Translations;
 using VelraTra.UserInterface.Helpers.Extensions;

@@ -51,13 +51,13 @@ public class RiderAgreementPage : ContentPageBase<RiderAgreementViewModel>
         }.Bind(Label.TextProperty, nameof(ViewModel.RiderHeaderName));
 
         var agreement = new Label { FontSize = 16 }
-            .Bind(Label.TextProperty, getter: vm => vm.Eula);
+            .Bind(Label.TextProperty, getter: (RiderAgreementViewModel vm) => vm.Eula);
 
         var agreeButton = new Button
         {
             Style = (Style)App.ResourceDictionary["Styles"]["ButtonBlue"],
             Text = AppResources.Agree
-        }.BindCommand(vm => vm.AgreeCommand);
+        }.BindCommand((RiderAgreementViewModel vm) => vm.AgreeCommand);
 
         var eulaActivityIndicator = new ActivityIndicator
         {
@@ -68,7 +68,7 @@ public class RiderAgreementPage : ContentPageBase<RiderAgreementViewModel>
             Color = (Color)App.ResourceDictionary["Colors"]["QuaraVelBlue"]
         }.Bind(
             VisualElement.IsVisibleProperty,
-            getter: vm => vm.EulaLoaded,
+            getter: (RiderAgreementViewModel vm) => vm.EulaLoaded,
             mode: BindingMode.OneWay,
             convert: val => !val);
 

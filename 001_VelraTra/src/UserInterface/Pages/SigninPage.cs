@@ -6,6 +6,8 @@ using CommunityToolkit.Maui.Markup;
 using FFImageLoading.Maui;
 using FFImageLoading.Svg.Maui;
 using System.Collections.ObjectModel;
+using Microsoft.Maui.Layouts;
+using VelraTra.UserInterface.Pages.Registration;
 using static CommunityToolkit.Maui.Markup.GridRowsColumns;
 
 namespace VelraTra.UserInterface.Pages;
@@ -101,8 +103,8 @@ public class SigninPage : ContentPageBase<SignInViewModel>
         {
             Bindings = new Collection<BindingBase>
             {
-                new Binding(nameof(Models.Membership.Profile.FirstName)),
-                new Binding(nameof(Models.Membership.Profile.LastName))
+                new Binding(nameof(SignInViewModel.FirstName)),
+                new Binding(nameof(SignInViewModel.LastName))
             },
             StringFormat = "{0} {1}"
         });
@@ -126,13 +128,13 @@ public class SigninPage : ContentPageBase<SignInViewModel>
         Label emailLabel = new Label()
         {
             FontSize = 18,
-        }.Bind(Label.TextProperty, nameof(Models.Membership.Profile.Email));
+        }.Bind(Label.TextProperty, nameof(SignInViewModel.Email));
 
         // Row 2
         Label phoneNumberLabel = new Label
         {
             FontSize = 18,
-        }.Bind(Label.TextProperty, nameof(Models.Membership.Profile.FormattedPhoneNumber));
+        }.Bind(Label.TextProperty, nameof(SignInViewModel.FormattedPhoneNumber));
 
         // Row 3
         LineSeparator separator = new()
@@ -353,6 +355,7 @@ public class SigninPage : ContentPageBase<SignInViewModel>
         // The web sign-in session lives in WebKit cookies, not in the view model, so signing out
         // must also empty the default cookie store. Otherwise the next sign-in page would reuse
         // the old login.
+#if IOS
         if (OperatingSystem.IsIOSVersionAtLeast(11))
         {
             // Get the iOS WebsiteDataStore default http cookie store, and remove all cookies from it.
@@ -366,6 +369,7 @@ public class SigninPage : ContentPageBase<SignInViewModel>
                 }
             );
         }
+#endif
 
         #endregion
 
@@ -513,6 +517,7 @@ public class SigninPage : ContentPageBase<SignInViewModel>
         // Clearing every cookie in the shared WebKit store before loading the authorize URL stops
         // the identity server from signing the last user back in silently. Deletion runs in a
         // callback, so it may still be in progress when the Source is set below.
+#if IOS
         if (OperatingSystem.IsIOSVersionAtLeast(11))
         {
             // Get the iOS WebsiteDataStore default http cookie store, and remove all cookies from it.
@@ -526,6 +531,7 @@ public class SigninPage : ContentPageBase<SignInViewModel>
                 }
             );
         }
+#endif
 
         #endregion
 

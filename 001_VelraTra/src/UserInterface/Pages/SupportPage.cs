@@ -1,4 +1,4 @@
-using VelraTra.Resources;
+using VelraTra.Resources.Translations;
 using VelraTra.UserInterface.Views;
 using VelraTra.ViewModels;
 using EmailMessage = Microsoft.Maui.ApplicationModel.Communication.EmailMessage;
@@ -17,7 +17,7 @@ public class SupportPage: ContentPageBase<SupportViewModel>
 	
 	protected override View SetupUI()
 	{
-        Title = Translations.AppResources.SupportPageTitle;
+        Title = AppResources.SupportPageTitle;
 
         LeftAlignedButton phoneButton = new LeftAlignedButton
         {
@@ -42,9 +42,9 @@ public class SupportPage: ContentPageBase<SupportViewModel>
 
         // The system name is formatted into each localized button text; ?? "" keeps stringFormat
         // non-null if a resource is missing.
-        phoneButton.SetBinding(Button.TextProperty, new Binding("SelectedSystemManager.SystemSummary.Name", BindingMode.OneWay, stringFormat: Translations.AppResources.SupportPageCallButton ?? "", source: ViewModel));
-        emailButton.SetBinding(Button.TextProperty, new Binding("SelectedSystemManager.SystemSummary.Name", BindingMode.OneWay, stringFormat: Translations.AppResources.SupportPageEmailButton ?? "", source: ViewModel));
-        websiteButton.SetBinding(Button.TextProperty, new Binding("SelectedSystemManager.SystemSummary.Name", BindingMode.OneWay, stringFormat: Translations.AppResources.SupportPageWebsiteButton ?? "", source: ViewModel));
+        phoneButton.SetBinding(Button.TextProperty, new Binding("SelectedSystemManager.SystemSummary.Name", BindingMode.OneWay, stringFormat: AppResources.SupportPageCallButton ?? "", source: ViewModel));
+        emailButton.SetBinding(Button.TextProperty, new Binding("SelectedSystemManager.SystemSummary.Name", BindingMode.OneWay, stringFormat: AppResources.SupportPageEmailButton ?? "", source: ViewModel));
+        websiteButton.SetBinding(Button.TextProperty, new Binding("SelectedSystemManager.SystemSummary.Name", BindingMode.OneWay, stringFormat: AppResources.SupportPageWebsiteButton ?? "", source: ViewModel));
 
         phoneButton.Clicked += async (object sender, EventArgs args) => {
             await CallSupport();

@@ -1,4 +1,4 @@
-using VelraTra.Resources;
+using VelraTra.Resources.Translations;
 using VelraTra.ViewModels;
 using CommunityToolkit.Maui.Markup;
 
@@ -32,7 +32,7 @@ public class TermsAndConditionsPage: ContentPageBase<TermsAndConditionsViewModel
     protected override View SetupUI()
     {
         Shell.SetTabBarIsVisible(this, false);
-        Title = Translations.AppResources.TermsAndConditions;
+        Title = AppResources.TermsAndConditions;
 
         _termsAndConditionsLabel = new Label();
         // nameof only supplies the property name; the binding still resolves against the binding

@@ -8,7 +8,9 @@ using VelraTra.ViewModels.Legacy;
 using VelraTra.ViewModels;
 using VelraTra.Resources.Translations;
 using AuroraControls;
+#if IOS
 using WebKit;
+#endif
 using static VelraTra.UserInterface.Components.NavBar;
 
 namespace VelraTra.UserInterface.Pages;
@@ -73,6 +75,7 @@ public class VerifyCredentialsPage : ContentPageBase<VerifyCredentialsViewModel>
 		};
 
 		// The cookie store API exists only on iOS 11 and later; older versions keep their cookies.
+#if IOS
 		if(OperatingSystem.IsIOSVersionAtLeast(11))
 		{
 			// Clearing stored cookies means the login page starts without a previous web session.
@@ -84,6 +87,7 @@ public class VerifyCredentialsPage : ContentPageBase<VerifyCredentialsViewModel>
 				}
 			});
 		}
+#endif
 		
 
 		return form;

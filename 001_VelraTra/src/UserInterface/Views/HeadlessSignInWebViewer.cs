@@ -5,7 +5,9 @@ using Newtonsoft.Json;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+#if IOS
 using WebKit;
+#endif
 
 namespace VelraTra.UserInterface.Views
 {
@@ -104,9 +106,13 @@ namespace VelraTra.UserInterface.Views
             {
                 // The script runs on the native WKWebView; any failure here is only written to the
                 // console.
+#if IOS
                 var nativeWebView = _userSignInWebView.Handler.PlatformView as global::WebKit.WKWebView;
 
                 await nativeWebView.EvaluateJavaScriptAsync(finishedJs);
+#else
+                await _userSignInWebView.EvaluateJavaScriptAsync(finishedJs);
+#endif
             }
             catch (Exception ex)
             {

@@ -31,7 +31,7 @@ namespace VelraTra.UserInterface.Views
 
         public HyperlinkLabel()
         {
-            TextColor = (Color)App.ResourceDictionary[nameof(Colors)][nameof(Colors.QuaraVelBlue)];
+            TextColor = (Color)App.ResourceDictionary[nameof(Colors)]["QuaraVelBlue"];
 
             GestureRecognizers.Add(new TapGestureRecognizer()
             {

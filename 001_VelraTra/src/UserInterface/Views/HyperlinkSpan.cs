@@ -20,7 +20,7 @@ namespace VelraTra.UserInterface.Views
         public HyperlinkSpan()
         {
             TextDecorations = Microsoft.Maui.TextDecorations.Underline;
-            TextColor = (Color)App.ResourceDictionary[nameof(Colors)][nameof(Colors.QuaraVelBlue)];
+            TextColor = (Color)App.ResourceDictionary[nameof(Colors)]["QuaraVelBlue"];
 
             // Url is read at tap time, so it may be set after construction.
             GestureRecognizers.Add(new TapGestureRecognizer()
@@ -40,7 +40,7 @@ namespace VelraTra.UserInterface.Views
         public HyperlinkSpan(bool isMauiPage)
         {
             TextDecorations = Microsoft.Maui.TextDecorations.Underline;
-            TextColor = (Color)App.ResourceDictionary[nameof(Colors)][nameof(Colors.QuaraVelBlue)];
+            TextColor = (Color)App.ResourceDictionary[nameof(Colors)]["QuaraVelBlue"];
 
             GestureRecognizers.Add(new TapGestureRecognizer()
             {
@@ -58,7 +58,7 @@ namespace VelraTra.UserInterface.Views
         public HyperlinkSpan(BrowserLaunchMode launchMode)
         {
             TextDecorations = Microsoft.Maui.TextDecorations.Underline;
-            TextColor = (Color)App.ResourceDictionary[nameof(Colors)][nameof(Colors.QuaraVelBlue)];
+            TextColor = (Color)App.ResourceDictionary[nameof(Colors)]["QuaraVelBlue"];
 
             GestureRecognizers.Add(new TapGestureRecognizer()
             {

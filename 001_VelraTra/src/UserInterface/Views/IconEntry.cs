@@ -72,9 +72,9 @@ namespace VelraTra.UserInterface.Views
 				var stackContainer = new StyledInputLayout()
 				{
 					InternalMargin = new Thickness(64, 0, HorizontalPadding, 0),
-					ActiveColor = (Color)App.ResourceDictionary[nameof(Colors)][nameof(Colors.QuaraVelBlue)],
+					ActiveColor = (Color)App.ResourceDictionary[nameof(Colors)]["QuaraVelBlue"],
 					InactiveColor = Color.FromArgb("#9FA6AC"),
-					BorderStyle = ContainerBorderStyle.Rounded,
+					BorderStyle = ContainerBorderStyle.RoundedRectangle,
 					Placeholder = _entry.Placeholder,
 					Content = _entry,
 				}.Row(0).Column(0, 3);

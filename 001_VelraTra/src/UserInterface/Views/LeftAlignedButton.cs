@@ -1,5 +1,7 @@
 using System.Runtime.CompilerServices;
+#if IOS
 using UIKit;
+#endif
 
 namespace VelraTra.UserInterface.Views;
 
@@ -19,6 +21,7 @@ public class LeftAlignedButton : Button
 
         // These settings live on the native UIButton, so they wait for a handler and are reapplied
         // whenever it changes.
+#if IOS
         if (Handler is not null)
         {
             if (Handler.PlatformView is UIButton button)
@@ -27,6 +30,7 @@ public class LeftAlignedButton : Button
                 button.TitleLabel.AdjustsFontSizeToFitWidth = true;
             }
         }
+#endif
     }
 
     protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
@@ -36,6 +40,7 @@ public class LeftAlignedButton : Button
         // Resizes the native button for new text; with no handler yet nothing happens.
         if (propertyName == "Text")
         {
+#if IOS
             if (Handler is not null)
             {
                 if (Handler.PlatformView is UIButton button)
@@ -43,6 +48,7 @@ public class LeftAlignedButton : Button
                     button.SizeToFit();
                 }
             }
+#endif
         }
     }
 }

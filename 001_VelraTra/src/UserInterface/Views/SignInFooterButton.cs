@@ -1,3 +1,4 @@
+using VelraTra.Resources.Translations;
 using VelraTra.Core.Services;
 
 namespace VelraTra.UserInterface.Views
@@ -17,7 +18,7 @@ namespace VelraTra.UserInterface.Views
             VerticalOptions = LayoutOptions.End;
             HorizontalOptions = LayoutOptions.Center;
             Style = (Style)App.ResourceDictionary["Styles"]["ButtonTransparent"];
-            Text = Resources.Translations.AppResources.AlreadyHaveAnAccountSignIn;
+            Text = AppResources.AlreadyHaveAnAccountSignIn;
             // Raises the provider's navigating flag before the route change so it is already set
             // while the sign-in tab is shown.
             Command = new Command(async void () =>
@@ -38,7 +39,7 @@ namespace VelraTra.UserInterface.Views
             VerticalOptions = LayoutOptions.End;
             HorizontalOptions = LayoutOptions.Center;
             Style = (Style)App.ResourceDictionary["Styles"]["ButtonTransparent"];
-            Text = Resources.Translations.AppResources.AlreadyHaveAnAccountSignIn;
+            Text = AppResources.AlreadyHaveAnAccountSignIn;
             Command = new Command(async void () => await Shell.Current.GoToAsync("///SignInTab"));
         }
     }

@@ -1,7 +1,7 @@
 using VelraTra.Core.Models.User;
 using Microsoft.Maui.Dispatching;
 
-namespace VelraTra.UserInterface.Views.Inputs;
+namespace VelraTra.UserInterface.Views;
 
 /// <summary>
 /// An entry that carries the autofill content type to use for the saved data
