@@ -1,0 +1,51 @@
+using Microsoft.AspNetCore.Builder;
+using PhoneHost;
+
+namespace VelraTra.Tests;
+
+/// <summary>
+/// A rider's phone running the app from the start (MauiProgram.CreateMauiApp through the phone
+/// stand-in) against its own gateway stand-in with a fresh seed, on a free loopback port.
+/// </summary>
+public sealed class RiderSession : IAsyncDisposable
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+
+    private WebApplication _gateway;
+
+    public Phone Phone { get; private set; }
+
+    public string BaseUrl { get; private set; }
+
+    /// <summary>Starts the gateway and the app; <paramref name="configure"/> sets the phone (location, permission, push) first.</summary>
+    public static async Task<RiderSession> Start(Action<PhoneSettings> configure = null, params string[] gatewayArgs)
+    {
+        var session = new RiderSession();
+        session._gateway = Gateway.GatewayServer.Build(new[] { "--urls", "http://127.0.0.1:0" }.Concat(gatewayArgs).ToArray());
+        await session._gateway.StartAsync();
+        session.BaseUrl = session._gateway.Urls.First().TrimEnd('/') + "/";
+        Environment.SetEnvironmentVariable("VELRATRA_BaseGatewayUrl", session.BaseUrl);
+        Environment.SetEnvironmentVariable("VELRATRA_IdentityUrl", session.BaseUrl + "identity/");
+
+        var settings = new PhoneSettings { StorePath = Path.Combine(Path.GetTempPath(), "velratra-tests", Guid.NewGuid() + ".json"), Fresh = true };
+        configure?.Invoke(settings);
+        session.Phone = new Phone(settings);
+        await session.Phone.Start();
+        return session;
+    }
+
+    /// <summary>Waits for the text on screen and fails with the screen when it does not come.</summary>
+    public async Task See(string text)
+    {
+        if (!await Phone.WaitFor(text, Wait))
+            Xunit.Assert.Fail($"\"{text}\" never showed. Screen:\n{Phone.Screen()}");
+    }
+
+    public async ValueTask DisposeAsync()
+    {
+        Phone?.Dispose();
+        Environment.SetEnvironmentVariable("VELRATRA_BaseGatewayUrl", null);
+        Environment.SetEnvironmentVariable("VELRATRA_IdentityUrl", null);
+        await _gateway.DisposeAsync();
+    }
+}
