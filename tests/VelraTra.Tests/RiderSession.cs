@@ -41,6 +41,16 @@ public sealed class RiderSession : IAsyncDisposable
             Xunit.Assert.Fail($"\"{text}\" never showed. Screen:\n{Phone.Screen()}");
     }
 
+    /// <summary>Signs in on the Sign In tab through the identity server's page, as the rider types it.</summary>
+    public async Task SignIn(string username, string password)
+    {
+        await Phone.Tab("Sign In");
+        await See("Username");
+        await Phone.Fill("Username", username);
+        await Phone.Fill("Password", password);
+        await Phone.Submit();
+    }
+
     public async ValueTask DisposeAsync()
     {
         Phone?.Dispose();
