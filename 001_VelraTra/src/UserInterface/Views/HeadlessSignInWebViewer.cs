@@ -80,6 +80,9 @@ namespace VelraTra.UserInterface.Views
             myWebView.Navigated += async (s, e) => await IdentityServerNavigated();
             myWebView.Source = authorizeUrl;
             myWebView.VerticalOptions = LayoutOptions.Start;
+            // The sign-in goes on after the page holding this view is popped, so its handler is
+            // not disconnected with the page.
+            HandlerProperties.SetDisconnectPolicy(myWebView, HandlerDisconnectPolicy.Manual);
             return myWebView;
         }
 
