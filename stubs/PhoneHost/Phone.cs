@@ -1,4 +1,5 @@
 // Stands in for the phone itself: starts the app as iOS would and lets a person or a test use it.
+using System.Globalization;
 using System.Reflection;
 using System.Text;
 using AngleSharp;
@@ -67,6 +68,7 @@ public sealed class Phone : IDisposable
     public Task Start() => Ui.Invoke(() =>
     {
         DispatcherProvider.SetCurrent(Ui);
+        CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo(Settings.Culture);
         Environment.SetEnvironmentVariable("SHINY_PUSH_ACCESS", Settings.PushAccess);
         lock (ConsoleLock)
         {

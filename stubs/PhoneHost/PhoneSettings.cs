@@ -24,6 +24,9 @@ public sealed class PhoneSettings
 
     public bool Online { get; set; } = true;
 
+    /// <summary>The phone's language and region, as the app formats dates and prices.</summary>
+    public string Culture { get; set; } = "en-US";
+
     /// <summary>What the phone answers to a push access request (a Shiny AccessState name).</summary>
     public string PushAccess { get; set; } = "Available";
 
@@ -44,6 +47,7 @@ public sealed class PhoneSettings
         if (Read("location-permission") is { } permission) settings.LocationPermission = Enum.Parse<PermissionStatus>(permission, true);
         if (Read("offline") is { } offline) settings.Online = !bool.Parse(offline);
         if (Read("push") is { } push) settings.PushAccess = push;
+        if (Read("culture") is { } culture) settings.Culture = culture;
         return settings;
     }
 

@@ -24,7 +24,7 @@ public class PurchaseJobTests
 
         await rider.Phone.Type("Enter promo code", "SPRING");
         await rider.Phone.Tap("Apply");
-        await rider.See("5.00");
+        await rider.See("$5.00");
         Assert.Contains("8.00", rider.Phone.Screen());
 
         await rider.Phone.Tap("Buy with credit card");
