@@ -166,7 +166,7 @@ internal sealed class ScreenText
             case Picker picker:
                 var options = picker.Items.ToList();
                 Add("picker", picker.Title ?? "picker", indent, type: text => picker.SelectedIndex = options.FindIndex(o => string.Equals(o, text, StringComparison.OrdinalIgnoreCase)),
-                    shown: $"picker \"{picker.Title}\": {picker.SelectedItem} (one of: {string.Join(" | ", options)})");
+                    shown: $"picker \"{picker.Title}\": {(picker.SelectedIndex >= 0 && picker.SelectedIndex < options.Count ? options[picker.SelectedIndex] : "")} (one of: {string.Join(" | ", options)})");
                 return;
             case ActivityIndicator { IsRunning: true }:
                 Lines.Add(indent + "(busy…)");
