@@ -179,10 +179,12 @@ public static class RiderEndpoints
         anon.MapPut("/{tenant}/mobile/user/password/reset", (string tenant, PasswordResetRequest body) =>
         {
             var found = s.UserByName(body?.Username ?? "") ?? s.UserByName(body?.Email ?? "");
-            // The answer is the same whether or not the account exists.
-            Console.WriteLine(found == null
-                ? $"Password reset asked for unknown account '{body?.Email ?? body?.Username}' ({body?.SystemId})."
-                : $"Password reset mail for {found.Email} (user {found.UserId}, system {body.SystemId}): the rider would get a link to choose a new password.");
+            if (found == null)
+            {
+                Console.WriteLine($"Password reset asked for unknown account '{body?.Email ?? body?.Username}' ({body?.SystemId}).");
+                return Results.Json(new { ErrorList = Errors("UserNotFound") }, statusCode: StatusCodes.Status404NotFound);
+            }
+            Console.WriteLine($"Password reset mail for {found.Email} (user {found.UserId}, system {body.SystemId}): the rider would get a link to choose a new password.");
             return Results.NoContent();
         });
 

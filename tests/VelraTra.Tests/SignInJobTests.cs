@@ -61,7 +61,7 @@ public class SignInJobTests
 
     [Theory]
     [InlineData("casual@example.com", "If an account exists for this email", "Password reset mail for casual@example.com")]
-    [InlineData("nobody@example.com", "If an account exists for this email", "Password reset asked for unknown account 'nobody@example.com'")]
+    [InlineData("nobody@example.com", "Please check the email address", "Password reset asked for unknown account 'nobody@example.com'")]
     [InlineData("not-an-email", "Please enter a valid email address.", null)]
     public async Task Reset_password_sends_the_request_for_a_valid_email_and_shows_the_code_message(string email, string message, string gatewayLine)
     {
