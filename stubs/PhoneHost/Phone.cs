@@ -375,6 +375,9 @@ public sealed class Phone : IDisposable
         lock (ConsoleLock)
             if (_console != null)
                 _console.Listener = null;
+        // The app goes to the background before the phone closes it, so it stops its own work (OnSleep).
+        try { Sleep().Wait(TimeSpan.FromSeconds(5)); }
+        catch (AggregateException) { }
         try { Ui.Invoke(() => (MauiApp as IDisposable)?.Dispose()).Wait(TimeSpan.FromSeconds(5)); }
         catch (AggregateException) { }
         Ui.Dispose();
