@@ -66,14 +66,19 @@ namespace VelraTra.Core.Models
 		Declined,
 		BikeNoLongerAvailable,
 		DockNoLongerResponding,
-		InternalProviderError,
-		RiderReportedDockMismatch,
-		FailedToRelayUnlockCommandToeLock
+		// The names CheckoutViewModel reads for the errors PortalRepository sets.
+		InternalProviderError = Declined,
+		RiderReportedDockMismatch = BikeNoLongerAvailable,
+		FailedToRelayUnlockCommandToeLock = DockNoLongerResponding
 	}
 
-	public enum CheckoutBikeStatus
+	/// <summary>
+	/// The Status text PortalRepository gives a refused checkout: the one CheckoutViewModel tests
+	/// for ("Error").
+	/// </summary>
+	public static class CheckoutBikeStatus
 	{
-		Failed
+		public const string Failed = "Error";
 	}
 
 	/// <summary>
