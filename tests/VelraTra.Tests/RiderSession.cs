@@ -57,18 +57,14 @@ public sealed class RiderSession : IAsyncDisposable
     /// <summary>The rider leaves the app, it is closed, and it is opened again on the same phone (its storage kept).</summary>
     public async Task Restart()
     {
-        await Phone.Sleep();
         Phone.Dispose();
         Phone.Settings.Fresh = false;
         Phone = new Phone(Phone.Settings);
         await Phone.Start();
     }
 
-    /// <summary>The app goes to the background before it is closed, so it stops its auto-update task as on a phone.</summary>
     public async ValueTask DisposeAsync()
     {
-        if (Phone?.Window != null)
-            await Phone.Sleep();
         Phone?.Dispose();
         Environment.SetEnvironmentVariable("VELRATRA_BaseGatewayUrl", null);
         Environment.SetEnvironmentVariable("VELRATRA_IdentityUrl", null);
