@@ -210,8 +210,9 @@ public static class RiderEndpoints
             return Results.Json(new { IsSuccess = true, body.RegistrationToken });
         });
 
+        // The app deletes with Shiny's registration token, the one it registered as InstallationId.
         anon.MapDelete("/{tenant}/mobile/deletePushUser", (string tenant, string registrationToken) =>
-            s.Pushes.RemoveAll(p => p.RegistrationToken == registrationToken) > 0
+            s.Pushes.RemoveAll(p => p.RegistrationToken == registrationToken || p.InstallationId == registrationToken) > 0
                 ? Results.Json(new { IsSuccess = true })
                 : s.Refuse(new { IsSuccess = false, Message = "No push registration has this token.", ErrorList = Errors("RegistrationNotFound") }));
 

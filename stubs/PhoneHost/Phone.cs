@@ -67,7 +67,7 @@ public sealed class Phone : IDisposable
     public Task Start() => Ui.Invoke(() =>
     {
         DispatcherProvider.SetCurrent(Ui);
-        Environment.SetEnvironmentVariable("SHINY_PUSH_ACCESS", Settings.PushAccess);
+        Shiny.Push.PushManager.DeviceAccess = Enum.Parse<Shiny.AccessState>(Settings.PushAccess, true);
         lock (ConsoleLock)
         {
             _console ??= new NoticeWriter(Console.Out);

@@ -17,6 +17,9 @@ public sealed class RiderSession : IAsyncDisposable
 
     public string BaseUrl { get; private set; }
 
+    /// <summary>The gateway's state, to read what the app changed there.</summary>
+    public Gateway.Store Store => (Gateway.Store)_gateway.Services.GetService(typeof(Gateway.Store));
+
     /// <summary>Starts the gateway and the app; <paramref name="configure"/> sets the phone (location, permission, push) first.</summary>
     public static async Task<RiderSession> Start(Action<PhoneSettings> configure = null, params string[] gatewayArgs)
     {
