@@ -69,7 +69,7 @@ public sealed class Phone : IDisposable
     {
         DispatcherProvider.SetCurrent(Ui);
         CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo(Settings.Culture);
-        Environment.SetEnvironmentVariable("SHINY_PUSH_ACCESS", Settings.PushAccess);
+        Shiny.Push.PushManager.DeviceAccess = Enum.Parse<Shiny.AccessState>(Settings.PushAccess, true);
         lock (ConsoleLock)
         {
             _console ??= new NoticeWriter(Console.Out);

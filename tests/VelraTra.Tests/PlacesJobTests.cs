@@ -49,7 +49,7 @@ public class PlacesJobTests
         await rider.See("QuaraVel Denver Denver, CO");
         await rider.Phone.Tap("QuaraVel Denver");
 
-        foreach (var station in rider.GatewayState.System("quaravel_denver").Stations)
+        foreach (var station in rider.Store.System("quaravel_denver").Stations)
             await rider.See("pin " + station.Name);
         var screen = rider.Phone.Screen();
         Assert.Contains("*Map*", screen);
@@ -86,7 +86,7 @@ public class PlacesJobTests
     public async Task Info_tab_shows_about_the_program_with_its_terms_about_QuaraVel_and_the_walkthrough()
     {
         await using var rider = await StartOnMap();
-        var madison = rider.GatewayState.System("quaravel_madison");
+        var madison = rider.Store.System("quaravel_madison");
 
         await rider.Phone.Tab("Info");
         await rider.Phone.Tap("About QuaraVel Madison");
@@ -116,7 +116,7 @@ public class PlacesJobTests
     public async Task Support_tab_calls_emails_and_opens_the_website_of_the_program()
     {
         await using var rider = await StartOnMap();
-        var madison = rider.GatewayState.System("quaravel_madison");
+        var madison = rider.Store.System("quaravel_madison");
 
         await rider.Phone.Tab("Support");
         await rider.Phone.Tap("Call QuaraVel Madison");
@@ -131,7 +131,7 @@ public class PlacesJobTests
     public async Task Repair_request_reaches_the_gateway_and_shows_the_snackbar()
     {
         await using var rider = await StartOnMap();
-        var flatTire = rider.GatewayState.System("quaravel_madison").BikeIssueTypes.Single(i => i.Description == "Flat tire");
+        var flatTire = rider.Store.System("quaravel_madison").BikeIssueTypes.Single(i => i.Description == "Flat tire");
 
         await rider.Phone.Tab("Support");
         await rider.Phone.Tap("Make a Repair Request");
@@ -143,7 +143,7 @@ public class PlacesJobTests
 
         await rider.See("[Snackbar] " + AppResources.RepairRequestSubmittedSnackbarMessage);
         await rider.See("pin State St & Capitol Square");
-        var request = Assert.IsType<RepairBody>(Assert.Single(rider.GatewayState.RepairRequests));
+        var request = Assert.IsType<RepairBody>(Assert.Single(rider.Store.RepairRequests));
         Assert.Equal("quaravel_madison", request.SystemId);
         Assert.Equal("Front tire is flat", request.Notes);
         var line = Assert.Single(request.RepairRequestBikeLineItems);
@@ -171,7 +171,7 @@ public class PlacesJobTests
         Assert.True(await rider.Phone.WaitFor("[Alert]", Wait), rider.Phone.Screen());
         var alert = Assert.Single(rider.Phone.Alerts);
         Assert.Equal(expected, alert.Message.Trim('\n', '\u2022', ' '));
-        Assert.Empty(rider.GatewayState.RepairRequests);
+        Assert.Empty(rider.Store.RepairRequests);
 
         await rider.Phone.Answer(AppResources.Ok);
         await rider.See("Submit request");
