@@ -72,8 +72,11 @@ public sealed class Phone : IDisposable
         Shiny.Push.PushManager.DeviceAccess = Enum.Parse<Shiny.AccessState>(Settings.PushAccess, true);
         lock (ConsoleLock)
         {
-            _console ??= new NoticeWriter(Console.Out);
-            Console.SetOut(_console);
+            if (_console == null)
+            {
+                _console = new NoticeWriter(Console.Out);
+                Console.SetOut(_console);
+            }
             _console.Listener = line => Notify(line, print: false);
         }
 
@@ -407,19 +410,21 @@ public sealed class Phone : IDisposable
 
         public override void Write(char value)
         {
+            // Nothing is called out while the line is locked: the writer beneath has locks of its own.
+            Inner.Write(value);
+            string line = null;
             lock (_line)
             {
-                Inner.Write(value);
                 if (value == '\n')
                 {
-                    var line = _line.ToString().TrimEnd('\r');
+                    line = _line.ToString().TrimEnd('\r');
                     _line.Clear();
-                    if (line.StartsWith("[Snackbar]"))
-                        Listener?.Invoke(line);
                 }
                 else
                     _line.Append(value);
             }
+            if (line != null && line.StartsWith("[Snackbar]"))
+                Listener?.Invoke(line);
         }
 
         public override void Write(string value)

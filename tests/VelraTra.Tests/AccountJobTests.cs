@@ -15,30 +15,11 @@ public class AccountJobTests
         await rider.See("Skip");
         await rider.Phone.Tap("Skip");
         await rider.See("Get a pass");
-        // Each system fetch the app finishes at its start sends it back to the Map tab, so a
-        // sign-in begun before the last one is tried again.
-        for (var attempt = 1; ; attempt++)
-        {
-            try
-            {
-                await rider.SignIn("rider@example.com", "pass1234");
-            }
-            catch (Exception) when (attempt < 4)
-            {
-            }
-            if (await rider.Phone.WaitFor("Profile", TimeSpan.FromSeconds(5)) || attempt == 4)
-                break;
-        }
-        // The map the sign-in ends on refreshes its program once more, which again sends the app
-        // to the Map tab: the profile is opened once the screen has stayed on it.
-        for (var attempt = 1; ; attempt++)
-        {
-            await rider.Phone.Tab("Profile");
-            await rider.See("Manage passes");
-            await rider.Phone.Settle(TimeSpan.FromSeconds(1));
-            if (rider.Phone.Screen().Contains("Manage passes") || attempt == 4)
-                return rider;
-        }
+        await rider.Idle();
+        await rider.SignIn("rider@example.com", "pass1234");
+        await rider.Phone.Tab("Profile");
+        await rider.See("Manage passes");
+        return rider;
     }
 
     private static Gateway.User Rider(RiderSession rider) => rider.Store.Users.Single(u => u.UserId == 1001);

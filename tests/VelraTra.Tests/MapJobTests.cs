@@ -73,9 +73,15 @@ public class MapJobTests
 
         // The task's next tick, without its minute's wait.
         await CheckOutThroughApi(rider, "family@example.com", "family1", 101, 4);
-        await rider.Phone.Run(() => ((MobileAutoUpdate.AutoUpdateDelegate)typeof(MobileAutoUpdate)
-            .GetField(nameof(MobileAutoUpdate.OnAutoUpdate), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!
-            .GetValue(MobileAutoUpdate.Instance))());
+        var mapViewModel = rider.Phone.MauiApp.Services.GetService(typeof(VelraTra.ViewModels.MapViewModel));
+        MobileAutoUpdate.AutoUpdateDelegate tick = null;
+        for (var i = 0; i < 100 && tick == null; i++, await Task.Delay(100))
+            tick = ((MobileAutoUpdate.AutoUpdateDelegate)typeof(MobileAutoUpdate)
+                .GetField(nameof(MobileAutoUpdate.OnAutoUpdate), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!
+                .GetValue(MobileAutoUpdate.Instance))?.GetInvocationList()
+                .Cast<MobileAutoUpdate.AutoUpdateDelegate>().FirstOrDefault(d => d.Target == mapViewModel);
+        Assert.True(tick != null, $"The map's tick is not registered; the task is {MobileAutoUpdate.Instance.AutoUpdateTask?.Status}.");
+        await rider.Phone.Run(() => tick());
         await rider.See("3 Bikes – 5 Open docks");
         Assert.Equal(new[] { "1", "2", "8" }, (await Docks(rider)).Keys);
     }

@@ -13,6 +13,10 @@ public sealed class RiderSession : IAsyncDisposable
 
     private WebApplication _gateway;
 
+    private int _calls;
+
+    private DateTime _quietSince;
+
     public Phone Phone { get; private set; }
 
     public string BaseUrl { get; private set; }
@@ -25,6 +29,16 @@ public sealed class RiderSession : IAsyncDisposable
     {
         var session = new RiderSession();
         session._gateway = Gateway.GatewayServer.Build(new[] { "--urls", "http://127.0.0.1:0" }.Concat(gatewayArgs).ToArray());
+        session._gateway.Use(async (context, next) =>
+        {
+            Interlocked.Increment(ref session._calls);
+            try { await next(); }
+            finally
+            {
+                session._quietSince = DateTime.UtcNow;
+                Interlocked.Decrement(ref session._calls);
+            }
+        });
         await session._gateway.StartAsync();
         session.BaseUrl = session._gateway.Urls.First().TrimEnd('/') + "/";
         Environment.SetEnvironmentVariable("VELRATRA_BaseGatewayUrl", session.BaseUrl);
@@ -34,7 +48,19 @@ public sealed class RiderSession : IAsyncDisposable
         configure?.Invoke(settings);
         session.Phone = new Phone(settings);
         await session.Phone.Start();
+        await session.Idle();
         return session;
+    }
+
+    /// <summary>
+    /// Waits until the app has stopped calling the gateway for a second: each program fetch that
+    /// ends sends the app to the Map tab, so a rider waits for loading to finish before moving on.
+    /// </summary>
+    public async Task Idle()
+    {
+        var until = DateTime.UtcNow + Wait;
+        while (DateTime.UtcNow < until && (_calls > 0 || DateTime.UtcNow - _quietSince < TimeSpan.FromSeconds(1)))
+            await Task.Delay(100);
     }
 
     /// <summary>Waits for the text on screen and fails with the screen when it does not come.</summary>
@@ -52,6 +78,7 @@ public sealed class RiderSession : IAsyncDisposable
         await Phone.Fill("Username", username);
         await Phone.Fill("Password", password);
         await Phone.Submit();
+        await Idle();
     }
 
     /// <summary>The rider leaves the app, it is closed, and it is opened again on the same phone (its storage kept).</summary>
@@ -61,6 +88,7 @@ public sealed class RiderSession : IAsyncDisposable
         Phone.Settings.Fresh = false;
         Phone = new Phone(Phone.Settings);
         await Phone.Start();
+        await Idle();
     }
 
     public async ValueTask DisposeAsync()
