@@ -253,24 +253,10 @@ public static class AccountEndpoints
         {
             IResult Fail(string status, params string[] codes) => s.Refuse(new { RegistrationStatus = status, ErrorList = Errors(codes) });
             var u = ctx.Rider();
-            var system = s.SystemByTenant(tenant);
-            var plan = system?.Plans.FirstOrDefault(p => string.Equals(p.PlanId, body?.PlanId, StringComparison.OrdinalIgnoreCase));
-            if (system == null || !system.StripeEnabled)
+            var (system, plan, promo, refusal) = Offer(s, u, tenant, body?.PlanId, body?.PromotionCode);
+            if (refusal != null)
             {
-                return Fail("ProcessingError", "InAppPurchasesNotSupported");
-            }
-            if (plan == null)
-            {
-                return Fail("ProcessingError", "ProgramNotFoundForSubscriptionType");
-            }
-            if (u.IsBlocked || u.IsDelinquent)
-            {
-                return Fail("ProcessingError", u.IsBlocked ? "UserIsBlocked" : "UserIsDelinquent");
-            }
-            var (promo, promoError) = string.IsNullOrWhiteSpace(body.PromotionCode) ? (null, null) : RiderEndpoints.CheckPromo(s, system, plan, body.PromotionCode, u.Email);
-            if (promoError != null)
-            {
-                return Fail("ProcessingError", "RegistrationPromoCodeInvalid", promoError.Value.Registration);
+                return Fail("ProcessingError", refusal);
             }
             var (card, payError) = Cards.Pay(body.MobileCardInfo, body.StripeTokenId, u.Card);
             if (payError != null)
@@ -288,24 +274,10 @@ public static class AccountEndpoints
         {
             var u = ctx.Rider();
             IResult Fail(params string[] codes) => s.Refuse(new { SubscriptionPurchased = 0, u.UserId, TotalCost = 0, Errors = Errors(codes) });
-            var system = s.SystemByTenant(tenant);
-            var plan = system?.Plans.FirstOrDefault(p => string.Equals(p.PlanId, body?.PlanId, StringComparison.OrdinalIgnoreCase));
-            if (system == null || !system.StripeEnabled)
+            var (system, plan, promo, refusal) = Offer(s, u, tenant, body?.PlanId, body?.PromotionCode);
+            if (refusal != null)
             {
-                return Fail("ProcessingError", "InAppPurchasesNotSupported");
-            }
-            if (plan == null)
-            {
-                return Fail("ProcessingError", "ProgramNotFoundForSubscriptionType");
-            }
-            if (u.IsBlocked || u.IsDelinquent)
-            {
-                return Fail("ProcessingError", u.IsBlocked ? "UserIsBlocked" : "UserIsDelinquent");
-            }
-            var (promo, promoError) = string.IsNullOrWhiteSpace(body.PromotionCode) ? (null, null) : RiderEndpoints.CheckPromo(s, system, plan, body.PromotionCode, u.Email);
-            if (promoError != null)
-            {
-                return Fail("ProcessingError", "RegistrationPromoCodeInvalid", promoError.Value.Registration);
+                return Fail(refusal.Prepend("ProcessingError").ToArray());
             }
             var (card, payError) = Cards.Pay(null, body.StripeTokenId, u.Card);
             if (payError != null)
@@ -322,6 +294,35 @@ public static class AccountEndpoints
         });
 
         #endregion
+    }
+
+    /// <summary>
+    /// The program and plan a signed-in rider's purchase is for, with the promo code it applies, or
+    /// the codes that refuse it: no in-app purchases, an unknown plan, a blocked or delinquent
+    /// rider, a promo code that does not apply.
+    /// </summary>
+    private static (BikeSystem system, Plan plan, PromoCode promo, string[] refusal) Offer(Store s, User u, string tenant, string planId, string promoCode)
+    {
+        var system = s.SystemByTenant(tenant);
+        var plan = system?.Plans.FirstOrDefault(p => string.Equals(p.PlanId, planId, StringComparison.OrdinalIgnoreCase));
+        if (system == null || !system.StripeEnabled)
+        {
+            return (system, plan, null, new[] { "InAppPurchasesNotSupported" });
+        }
+        if (plan == null)
+        {
+            return (system, null, null, new[] { "ProgramNotFoundForSubscriptionType" });
+        }
+        if (u.IsBlocked || u.IsDelinquent)
+        {
+            return (system, plan, null, new[] { u.IsBlocked ? "UserIsBlocked" : "UserIsDelinquent" });
+        }
+        var (promo, promoError) = string.IsNullOrWhiteSpace(promoCode) ? (null, null) : RiderEndpoints.CheckPromo(s, system, plan, promoCode, u.Email);
+        if (promoError != null)
+        {
+            return (system, plan, null, new[] { "RegistrationPromoCodeInvalid", promoError.Value.Registration });
+        }
+        return (system, plan, promo, null);
     }
 
     /// <summary>
