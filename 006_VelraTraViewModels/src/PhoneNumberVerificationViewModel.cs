@@ -46,12 +46,18 @@ public partial class PhoneNumberVerificationViewModel : ViewModelBase, IApplyQue
         _navigationProvider = navigationProvider;
         _alertService = alertService;
         _selectedSystemManager = selectedSystemManager;
-
-        PhoneNumber = _registrationManager.ProfileInfo.PhoneNumber ?? string.Empty;
     }
 
+    /// <summary>
+    /// PhoneNumber is the number as the phone number page hands it on, digits only.
+    /// </summary>
     public void ApplyQueryAttributes(IDictionary<string, object> query)
     {
+        if (query.ContainsKey("PhoneNumber"))
+        {
+            PhoneNumber = (string)query["PhoneNumber"];
+        }
+
         if (query.ContainsKey("IsAccountEdit"))
         {
             _isAccountEdit = (bool)query["IsAccountEdit"];

@@ -89,13 +89,15 @@ public class AccountJobTests
         await OpenEdit(rider, 1);
 
         await rider.Phone.Type("Card number", number);
-        await rider.Phone.Type("MM/YY", "12/" + (DateTime.Today.Year + 2) % 100);
+        await rider.Phone.Type("MM/YY", "02/" + (DateTime.Today.Year + 4) % 100);
         await rider.Phone.Type("CVC", "123");
         await rider.Phone.Type("Billing zip code", "53703");
         await rider.Phone.Tap("Save");
 
         Assert.Equal(message, await Alert(rider));
         Assert.Equal(lastFour, Rider(rider).Card.LastFour);
+        if (lastFour == "4444")
+            Assert.Equal((2, DateTime.Today.Year + 4), (Rider(rider).Card.ExpirationMonth, Rider(rider).Card.ExpirationYear));
     }
 
     /// <summary>Opening Manage passes with auto-renew on saves the switch once (its Toggled fires as the page loads it).</summary>

@@ -50,12 +50,14 @@ public class PurchaseJobTests
     }
 
     /// <summary>
-    /// The refusals at the end of the way: an unknown promo code shows its message, card details that fail the checks list each failure, and Apple Pay
+    /// The refusals at the end of the way: an unknown promo code shows its message, card details that fail the checks list each failure, a declined card
+    /// shows the payment error, and Apple Pay
     /// (unpaid here) shows the payment error and leaves the rider on the review page.
     /// </summary>
     [Theory]
     [InlineData("promo", "This promo code is not valid for this pass.")]
     [InlineData("card", "The card number is not valid.")]
+    [InlineData("declined", "Please check your payment information and try again.")]
     [InlineData("applepay", "Your payment could not be processed.")]
     public async Task Purchase_refusals_show_their_message_and_stay(string step, string message)
     {
@@ -69,12 +71,14 @@ public class PurchaseJobTests
                 await rider.Phone.Tap("Apply");
                 break;
             case "card":
+            case "declined":
+                var declined = step == "declined";
                 await rider.Phone.Tap("Buy with credit card");
                 await rider.See("Card Number");
-                await rider.Phone.Type("Card Number", "4242");
-                await rider.Phone.Type("MM/YY", "0120");
-                await rider.Phone.Type("CVC", "12");
-                await rider.Phone.Type("Billing Zip Code", "537");
+                await rider.Phone.Type("Card Number", declined ? "4000000000000002" : "4242");
+                await rider.Phone.Type("MM/YY", declined ? "1230" : "0120");
+                await rider.Phone.Type("CVC", declined ? "123" : "12");
+                await rider.Phone.Type("Billing Zip Code", declined ? "53703" : "537");
                 await rider.Phone.Tap("Buy now");
                 break;
             case "applepay":
@@ -87,7 +91,7 @@ public class PurchaseJobTests
             Assert.Contains("The card has expired.", rider.Phone.Screen());
         await rider.Phone.Answer("OK");
         Assert.DoesNotContain("Profile", rider.Phone.Screen());
-        Assert.Contains(step == "card" ? "Buy now" : "Buy with credit card", rider.Phone.Screen());
+        Assert.Contains(step is "card" or "declined" ? "Buy now" : "Buy with credit card", rider.Phone.Screen());
     }
 
     /// <summary>A program without in-app purchases (Denver, chosen by the location) sends "Get a pass" to the page that says so.</summary>
@@ -108,7 +112,7 @@ public class PurchaseJobTests
 
     /// <summary>
     /// From a fresh phone to the review page for one day pass: walkthrough skipped, Map tab "Get a
-    /// pass", the pass, a new profile, the phone number (typed digits only), the code the gateway
+    /// pass", the pass, a new profile, the phone number (typed with dashes), the code the gateway
     /// sent by SMS (optionally after a wrong one, which is refused) and the rider agreement.
     /// </summary>
     private static async Task WalkToReview(RiderSession rider, bool wrongCodeFirst = false)
@@ -130,9 +134,9 @@ public class PurchaseJobTests
         await rider.Phone.Tap("Next");
 
         await rider.See("Enter your phone number");
-        await rider.Phone.Type("Phone number", "6085550199");
+        await rider.Phone.Type("Phone number", "608-555-0199");
         await rider.Phone.Tap("Send my code");
-        await rider.See("We sent a code to");
+        await rider.See("We sent a code to (608) 555-0199");
 
         if (wrongCodeFirst)
         {

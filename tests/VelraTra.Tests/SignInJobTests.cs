@@ -132,14 +132,14 @@ public class SignInJobTests
     }
 
     [Theory]
-    [InlineData("late@example.com", "late1234", "Cal Late")]
-    [InlineData("blocked@example.com", "block1234", "Dee Blocked")]
-    public async Task Deleting_an_account_the_gateway_refuses_shows_the_try_later_message_and_stays_on_the_page(string username, string password, string name)
+    [InlineData("late@example.com", "late1234", "Cal Late", "Your account is not in good standing.")]
+    [InlineData("blocked@example.com", "block1234", "Dee Blocked", "Your account could not be deleted. Please call customer service.")]
+    public async Task Deleting_an_account_the_gateway_refuses_shows_its_reason_and_stays_on_the_page(string username, string password, string name, string message)
     {
         await using var rider = await StartSignedIn(username, password, name);
 
         await OpenDeleteAndConfirm(rider);
-        await rider.See("Your account could not be deleted. Please try again later.");
+        await rider.See(message);
         await rider.Phone.Answer("OK");
         Assert.Contains("DeleteAccountPage", rider.Phone.Screen());
     }

@@ -1,8 +1,8 @@
 namespace VelraTra.Core.Models
 {
 	/// <summary>
-	/// Outcome of a registration, renewal or pass purchase. Success and Successful are the same
-	/// value, as callers test either name.
+	/// Outcome of a registration, renewal or pass purchase. Success and Successful, Error and
+	/// ProcessingError, Declined and PaymentError are the same values, as callers test either name.
 	/// </summary>
 	public enum RegistrationStatus
 	{
@@ -11,8 +11,8 @@ namespace VelraTra.Core.Models
 		Error = 1,
 		Declined = 2,
 		UnknownError = 3,
-		ProcessingError = 4,
-		PaymentError = 5
+		ProcessingError = Error,
+		PaymentError = Declined
 	}
 
 	/// <summary>
@@ -52,12 +52,16 @@ namespace VelraTra.Core.Models
 		DockEmpty = 0
 	}
 
+	/// <summary>
+	/// A refused account deletion. DeleteAccountViewModel reads the last two names for the errors
+	/// PortalRepository sets.
+	/// </summary>
 	public enum DeleteUserAccountErrors
 	{
 		HasFees,
 		HasBlockOnAccount,
-		AccountIsRenting,
-		AccountNotInGoodStanding
+		AccountIsRenting = HasBlockOnAccount,
+		AccountNotInGoodStanding = HasFees
 	}
 
 	public enum MobileCheckoutError

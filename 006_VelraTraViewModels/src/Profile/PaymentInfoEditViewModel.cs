@@ -58,9 +58,9 @@ public partial class PaymentInfoEditViewModel : ViewModelBase
             return false;
         }
         updates.CardInfo = MobileCardInfo;
-        // FullExpirationDate has already passed the MM/yy check in Validate before it is parsed
-        // here.
-        updates.ExpirationDate = DateTime.Parse(FullExpirationDate);
+        // FullExpirationDate has already passed the MM/yy check in Validate, and is parsed in that
+        // format here.
+        updates.ExpirationDate = DateTime.ParseExact(FullExpirationDate, "MM/yy", null);
         updates.UserId = _userManager.LoggedInUser.UserId;
         updates.HasExistingPaymentInfo = true;
 

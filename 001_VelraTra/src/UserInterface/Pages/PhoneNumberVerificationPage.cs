@@ -65,19 +65,18 @@ public class PhoneNumberVerificationPage : ContentPageBase<PhoneNumberVerificati
 
         // Picks a display format by digit count: 10 digits such as 5551234567 show as (555)
         // 123-4567, 11 digits such as 15551234567 as +1(555) 123-4567, anything else as plain
-        // digits. Convert.ToInt64 throws if the number holds non-digit characters or is too long
-        // for a long.
+        // digits. The number arrives digits only with the navigation, after the page is built.
         var subheader = new Label
         {
             FontSize = 15,
-            Text = ViewModel.PhoneNumber.Length switch
-            {
-                10 => $"{AppResources.VerificationCodeSubHeader} {Convert.ToInt64(ViewModel.PhoneNumber):(###) ###-####}",
-                11 => $"{AppResources.VerificationCodeSubHeader} {Convert.ToInt64(ViewModel.PhoneNumber):+#(###) ###-####}",
-                _ => $"{AppResources.VerificationCodeSubHeader} {Convert.ToInt64(ViewModel.PhoneNumber):#}"
-            },
             VerticalTextAlignment = TextAlignment.Start
-        };
+        }.Bind(Label.TextProperty, nameof(ViewModel.PhoneNumber), convert: (string phoneNumber) => phoneNumber?.Length switch
+        {
+            null => string.Empty,
+            10 => $"{AppResources.VerificationCodeSubHeader} {Convert.ToInt64(phoneNumber):(###) ###-####}",
+            11 => $"{AppResources.VerificationCodeSubHeader} {Convert.ToInt64(phoneNumber):+#(###) ###-####}",
+            _ => $"{AppResources.VerificationCodeSubHeader} {Convert.ToInt64(phoneNumber):#}"
+        });
 
         var submitButton = new Button
         {
