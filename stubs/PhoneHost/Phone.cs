@@ -16,6 +16,7 @@ namespace PhoneHost;
 public sealed class Phone : IDisposable
 {
     private static readonly object ConsoleLock = new();
+    private static readonly PropertyInfo TemplateType = typeof(DataTemplate).GetProperty("Type", BindingFlags.Instance | BindingFlags.NonPublic)!;
     private static NoticeWriter _console;
 
     private readonly Func<MauiApp> _createApp;
@@ -103,8 +104,9 @@ public sealed class Phone : IDisposable
             if (e.PropertyName == nameof(Window.Page))
                 ShowShellContent();
         };
-        ShowShellContent();
+        // The shell gets its handler (and the window its alert presenter) before the shell makes its first page.
         RealizeTree(Window);
+        ShowShellContent();
         window.Created();
         window.Activated();
     });
@@ -147,8 +149,18 @@ public sealed class Phone : IDisposable
                     section.PropertyChanged += OnChanged;
             }
         }
-        if (shell.CurrentItem?.CurrentItem?.CurrentItem is IShellContentController { Page: null } content)
-            content.GetOrCreateContent();
+        if (shell.CurrentItem?.CurrentItem?.CurrentItem is not ShellContent content || ((IShellContentController)content).Page != null)
+            return;
+        // The platform makes the page with its native view before the page joins the shell, so the page is loaded (and
+        // navigated to) with its handler.
+        if (content.ContentTemplate is { } template && TemplateType.GetValue(template) is Type type)
+            content.ContentTemplate = new DataTemplate(() =>
+            {
+                var page = (Page)(_context.Services.GetService(type) ?? ActivatorUtilities.CreateInstance(_context.Services, type));
+                Realize(page);
+                return page;
+            });
+        ((IShellContentController)content).GetOrCreateContent();
     }
 
     /// <summary>Gives each page and web view its native counterpart once it joins the window.</summary>
@@ -251,7 +263,10 @@ public sealed class Phone : IDisposable
     }
 
     /// <summary>Notices shown so far are left off later screens.</summary>
-    private void NewTouch()
+    private void NewTouch() => NoticesShown();
+
+    /// <summary>Leaves the notices shown so far off later screens (each touch does, and a console once it has shown them).</summary>
+    public void NoticesShown()
     {
         lock (_notices) _noticesShownFrom = _notices.Count;
     }
@@ -315,6 +330,22 @@ public sealed class Phone : IDisposable
         alert.Answer(chosen);
     }
 
+    /// <summary>Swipes the shown carousel one item, as a finger does: "left" brings the next item, "right" the one before.</summary>
+    public Task Swipe(string direction) => Ui.Invoke(() =>
+    {
+        NewTouch();
+        var carousel = Shown<CarouselView>().FirstOrDefault() ?? throw new InvalidOperationException("No carousel on screen.");
+        var items = carousel.ItemsSource?.Cast<object>().ToList() ?? new();
+        var step = direction.ToLowerInvariant() switch { "left" => 1, "right" => -1, _ => throw new ArgumentException("swipe left|right") };
+        var position = (carousel.CurrentItem == null ? carousel.Position : items.IndexOf(carousel.CurrentItem)) + step;
+        if (carousel.Loop && items.Count > 0)
+            position = (position + items.Count) % items.Count;
+        if (position < 0 || position >= items.Count)
+            return;
+        carousel.Position = position;
+        carousel.CurrentItem = items[position];
+    });
+
     /// <summary>Touches the tab with that title, as the tab bar does.</summary>
     public Task Tab(string name) => Ui.Invoke(() =>
     {
@@ -345,15 +376,18 @@ public sealed class Phone : IDisposable
 
     #region Web view
 
-    private WebViewHandler ShownWeb()
+    /// <summary>The views of that kind visible on the current page.</summary>
+    private IEnumerable<T> Shown<T>() where T : Element
     {
         var page = ScreenText.CurrentPage(Window);
-        IEnumerable<WebView> WebViews(Element e) =>
-            (e is VisualElement { IsVisible: false }) ? Enumerable.Empty<WebView>()
-            : (e is WebView w ? new[] { w } : Enumerable.Empty<WebView>()).Concat(((IVisualTreeElement)e).GetVisualChildren().OfType<Element>().SelectMany(WebViews));
-        return (page == null ? null : WebViews(page).Select(w => w.Handler).OfType<WebViewHandler>().FirstOrDefault())
-            ?? throw new InvalidOperationException("No web page on screen.");
+        IEnumerable<T> Views(Element e) =>
+            (e is VisualElement { IsVisible: false }) ? Enumerable.Empty<T>()
+            : (e is T view ? new[] { view } : Enumerable.Empty<T>()).Concat(((IVisualTreeElement)e).GetVisualChildren().OfType<Element>().SelectMany(Views));
+        return page == null ? Enumerable.Empty<T>() : Views(page);
     }
+
+    private WebViewHandler ShownWeb() =>
+        Shown<WebView>().Select(w => w.Handler).OfType<WebViewHandler>().FirstOrDefault() ?? throw new InvalidOperationException("No web page on screen.");
 
     /// <summary>Types the value into the web page's form field with that id, name or label.</summary>
     public Task Fill(string field, string value) => Ui.Invoke(() =>
@@ -395,7 +429,7 @@ public sealed class Phone : IDisposable
         public IApplication Application { get; set; }
     }
 
-    /// <summary>The console as the app writes to it; snackbar lines are also kept as notices.</summary>
+    /// <summary>The console as the app writes to it, a line at a time; snackbar lines become notices.</summary>
     private sealed class NoticeWriter : TextWriter
     {
         private readonly StringBuilder _line = new();
@@ -411,7 +445,6 @@ public sealed class Phone : IDisposable
         public override void Write(char value)
         {
             // Nothing is called out while the line is locked: the writer beneath has locks of its own.
-            Inner.Write(value);
             string line = null;
             lock (_line)
             {
@@ -423,8 +456,11 @@ public sealed class Phone : IDisposable
                 else
                     _line.Append(value);
             }
-            if (line != null && line.StartsWith("[Snackbar]"))
-                Listener?.Invoke(line);
+            // A snackbar's line is shown on the phone's screen instead; every other line goes through whole.
+            if (line != null && line.StartsWith("[Snackbar]") && Listener is { } listener)
+                listener(line);
+            else if (line != null)
+                Inner.WriteLine(line);
         }
 
         public override void Write(string value)

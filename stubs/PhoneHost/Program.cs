@@ -9,6 +9,7 @@ Commands (text may be "quoted"; a number picks the control shown with it):
   type <entry|n> <text>     type into the entry with that placeholder or label (or pick in a picker)
   answer <button>           answer the open alert
   tab <name>                switch tab
+  swipe left|right          move the shown carousel to the next (left) or previous (right) item
   back                      go back (close a modal page or pop the page)
   fill <field> <value>      type into the web page's form field (id, name or label)
   submit [button]           submit the web page's form
@@ -20,10 +21,12 @@ Commands (text may be "quoted"; a number picks the control shown with it):
   quit
 """;
 
+// Screens go straight to the console, past the phone's watch for the app's snackbar lines.
+var console = Console.Out;
 var phone = new Phone(PhoneSettings.From(args));
 await phone.Start();
 await phone.Settle();
-Console.WriteLine(phone.Screen());
+Show();
 
 while (Console.ReadLine() is { } line)
 {
@@ -39,6 +42,7 @@ while (Console.ReadLine() is { } line)
             case "type": await TypeInto(words.Skip(1).ToList()); break;
             case "answer": await phone.Answer(rest); break;
             case "tab": await phone.Tab(rest); break;
+            case "swipe": await phone.Swipe(rest); break;
             case "back": await phone.Back(); break;
             case "fill": await phone.Fill(words[1], string.Join(" ", words.Skip(2))); break;
             case "submit": await phone.Submit(words.Count > 1 ? rest : null); break;
@@ -63,9 +67,16 @@ while (Console.ReadLine() is { } line)
     {
         Console.WriteLine("! " + ex.Message);
     }
-    Console.WriteLine(phone.Screen());
+    Show();
 }
 phone.Dispose();
+
+// Draws the screen; its notices are left off the screens after it.
+void Show()
+{
+    console.WriteLine(phone.Screen());
+    phone.NoticesShown();
+}
 
 // "type First Name Jo": the longest run of leading words naming an entry is the target, the rest the text.
 async Task TypeInto(List<string> words)

@@ -114,6 +114,12 @@ internal sealed class ScreenText
                 yield return text;
     }
 
+    /// <summary>The pictures inside a view touched as one, by their file names.</summary>
+    private static IEnumerable<string> Pictures(Element element) =>
+        element is VisualElement { IsVisible: false } ? Enumerable.Empty<string>()
+        : (element is Image { Source: FileImageSource { File: { } file } } ? new[] { file } : Enumerable.Empty<string>())
+            .Concat(((IVisualTreeElement)element).GetVisualChildren().OfType<Element>().SelectMany(Pictures));
+
     private void Walk(Element element, string indent)
     {
         if (element is VisualElement { IsVisible: false })
@@ -124,7 +130,8 @@ internal sealed class ScreenText
         if (element is View view && element is not Label && Taps(view).FirstOrDefault() is { } containerTap)
         {
             var text = string.Join(" ", Texts(view).Where(t => !string.IsNullOrWhiteSpace(t)));
-            Add("link", text.Length > 0 ? text : view.GetType().Name, indent, () => Tap(containerTap, view));
+            var name = text.Length > 0 ? text : view.GetType().Name;
+            Add("link", name, indent, () => Tap(containerTap, view), shown: $"[{name}]" + string.Concat(Pictures(view).Select(p => $" (image {p})")));
             return;
         }
 
@@ -219,12 +226,13 @@ internal sealed class ScreenText
         return Task.CompletedTask;
     }
 
-    /// <summary>Types the text one character at a time after clearing the field, as a keyboard does.</summary>
+    /// <summary>Types the text one character at a time after clearing the field, as a keyboard does; a full field takes no more.</summary>
     private static void TypeInto(InputView input, string text)
     {
         input.Text = "";
         foreach (var c in text)
-            input.Text += c;
+            if ((input.Text?.Length ?? 0) < input.MaxLength)
+                input.Text += c;
     }
 
     #region Lists

@@ -102,7 +102,10 @@ public class PlacesJobTests
         await rider.See(AppResources.AboutQuaraVelPageParagraph);
         await rider.Phone.Tap(AppResources.HowItWorks);
         await rider.See("AppWalkthroughPage");
-        await rider.Phone.Tap("Skip");
+        for (var slide = 1; slide < 5; slide++)
+            await rider.Phone.Swipe("left");
+        await rider.See(AppResources.OkGotIt);
+        await rider.Phone.Tap(AppResources.OkGotIt);
         await Gone(rider, "AppWalkthroughPage");
         await rider.See(AppResources.AboutQuaraVelPageParagraph);
         Assert.Empty(rider.Phone.Errors);

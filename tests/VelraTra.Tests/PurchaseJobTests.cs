@@ -112,7 +112,7 @@ public class PurchaseJobTests
 
     /// <summary>
     /// From a fresh phone to the review page for one day pass: walkthrough skipped, Map tab "Get a
-    /// pass", the pass, a new profile, the phone number (typed with dashes), the code the gateway
+    /// pass", the pass, a new profile, the phone number (typed with a dash), the code the gateway
     /// sent by SMS (optionally after a wrong one, which is refused) and the rider agreement.
     /// </summary>
     private static async Task WalkToReview(RiderSession rider, bool wrongCodeFirst = false)
@@ -134,7 +134,7 @@ public class PurchaseJobTests
         await rider.Phone.Tap("Next");
 
         await rider.See("Enter your phone number");
-        await rider.Phone.Type("Phone number", "608-555-0199");
+        await rider.Phone.Type("Phone number", "608-5550199");
         await rider.Phone.Tap("Send my code");
         await rider.See("We sent a code to (608) 555-0199");
 
