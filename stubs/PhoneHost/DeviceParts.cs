@@ -72,10 +72,13 @@ public sealed class DeviceParts : IPreferences, ISecureStorage, IConnectivity, I
             if (!_store.TryGetValue(section, out var values))
                 _store[section] = values = new();
             change(values);
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(_settings.StorePath))!);
+            Directory.CreateDirectory(StoreFolder);
             File.WriteAllText(_settings.StorePath, JsonSerializer.Serialize(_store, new JsonSerializerOptions { WriteIndented = true }));
         }
     }
+
+    /// <summary>The folder of the store file, which also holds the app's data and cache folders.</summary>
+    private string StoreFolder => Path.GetDirectoryName(Path.GetFullPath(_settings.StorePath))!;
 
     private static string Section(string sharedName) => "preferences" + (string.IsNullOrEmpty(sharedName) ? "" : ":" + sharedName);
 
@@ -263,9 +266,9 @@ public sealed class DeviceParts : IPreferences, ISecureStorage, IConnectivity, I
 
     #region FileSystem (the app's package is the folder it runs from)
 
-    public string CacheDirectory => Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(_settings.StorePath))!, "cache")).FullName;
+    public string CacheDirectory => Directory.CreateDirectory(Path.Combine(StoreFolder, "cache")).FullName;
 
-    public string AppDataDirectory => Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(_settings.StorePath))!, "data")).FullName;
+    public string AppDataDirectory => Directory.CreateDirectory(Path.Combine(StoreFolder, "data")).FullName;
 
     public Task<Stream> OpenAppPackageFileAsync(string filename) => Task.FromResult<Stream>(File.OpenRead(Path.Combine(AppContext.BaseDirectory, filename)));
 

@@ -262,9 +262,6 @@ public sealed class Phone : IDisposable
             (_console?.Inner ?? Console.Out).WriteLine(line);
     }
 
-    /// <summary>Notices shown so far are left off later screens.</summary>
-    private void NewTouch() => NoticesShown();
-
     /// <summary>Leaves the notices shown so far off later screens (each touch does, and a console once it has shown them).</summary>
     public void NoticesShown()
     {
@@ -298,7 +295,7 @@ public sealed class Phone : IDisposable
     /// <summary>Taps the button, link, list item, pin, toolbar item or web button with that text or number; with an alert open, answers it.</summary>
     public Task Tap(string text) => Ui.InvokeAsync(async () =>
     {
-        NewTouch();
+        NoticesShown();
         if (Alerts.Count > 0)
         {
             AnswerTop(text);
@@ -311,14 +308,14 @@ public sealed class Phone : IDisposable
     /// <summary>Types the text into the entry (or picks it in the picker) found by its placeholder, label or number.</summary>
     public Task Type(string target, string text) => Ui.Invoke(() =>
     {
-        NewTouch();
+        NoticesShown();
         Find(Draw().Controls, target, c => c.TypeAction != null).TypeAction(text);
     });
 
     /// <summary>Presses the button of the open alert with that text.</summary>
     public Task Answer(string button) => Ui.Invoke(() =>
     {
-        NewTouch();
+        NoticesShown();
         AnswerTop(button);
     });
 
@@ -333,7 +330,7 @@ public sealed class Phone : IDisposable
     /// <summary>Swipes the shown carousel one item, as a finger does: "left" brings the next item, "right" the one before.</summary>
     public Task Swipe(string direction) => Ui.Invoke(() =>
     {
-        NewTouch();
+        NoticesShown();
         var carousel = Shown<CarouselView>().FirstOrDefault() ?? throw new InvalidOperationException("No carousel on screen.");
         var items = carousel.ItemsSource?.Cast<object>().ToList() ?? new();
         var step = direction.ToLowerInvariant() switch { "left" => 1, "right" => -1, _ => throw new ArgumentException("swipe left|right") };
@@ -349,7 +346,7 @@ public sealed class Phone : IDisposable
     /// <summary>Touches the tab with that title, as the tab bar does.</summary>
     public Task Tab(string name) => Ui.Invoke(() =>
     {
-        NewTouch();
+        NoticesShown();
         var shell = Window.Page as Shell ?? throw new InvalidOperationException("The app shows no tabs.");
         var section = shell.CurrentItem?.Items.FirstOrDefault(s => string.Equals(s.Title, name, StringComparison.OrdinalIgnoreCase))
             ?? throw new InvalidOperationException($"No tab \"{name}\" on screen.");
@@ -359,7 +356,7 @@ public sealed class Phone : IDisposable
     /// <summary>Goes back: closes the top modal page, or pops the current tab's page (the navigation bar's back button).</summary>
     public Task Back() => Ui.InvokeAsync(async () =>
     {
-        NewTouch();
+        NoticesShown();
         var shell = Window.Page as Shell;
         var navigation = shell?.Navigation ?? Window.Navigation;
         if (navigation.ModalStack.Count > 0)
@@ -377,14 +374,8 @@ public sealed class Phone : IDisposable
     #region Web view
 
     /// <summary>The views of that kind visible on the current page.</summary>
-    private IEnumerable<T> Shown<T>() where T : Element
-    {
-        var page = ScreenText.CurrentPage(Window);
-        IEnumerable<T> Views(Element e) =>
-            (e is VisualElement { IsVisible: false }) ? Enumerable.Empty<T>()
-            : (e is T view ? new[] { view } : Enumerable.Empty<T>()).Concat(((IVisualTreeElement)e).GetVisualChildren().OfType<Element>().SelectMany(Views));
-        return page == null ? Enumerable.Empty<T>() : Views(page);
-    }
+    private IEnumerable<T> Shown<T>() where T : Element =>
+        ScreenText.CurrentPage(Window) is { } page ? ScreenText.Visible<T>(page) : Enumerable.Empty<T>();
 
     private WebViewHandler ShownWeb() =>
         Shown<WebView>().Select(w => w.Handler).OfType<WebViewHandler>().FirstOrDefault() ?? throw new InvalidOperationException("No web page on screen.");
@@ -392,7 +383,7 @@ public sealed class Phone : IDisposable
     /// <summary>Types the value into the web page's form field with that id, name or label.</summary>
     public Task Fill(string field, string value) => Ui.Invoke(() =>
     {
-        NewTouch();
+        NoticesShown();
         if (!ShownWeb().Fill(field, value))
             throw new InvalidOperationException($"The web page has no field \"{field}\".");
     });
@@ -400,7 +391,7 @@ public sealed class Phone : IDisposable
     /// <summary>Submits the web page's form, with the named button or its first submit button.</summary>
     public Task Submit(string button = null) => Ui.Invoke(() =>
     {
-        NewTouch();
+        NoticesShown();
         if (!ShownWeb().Press(button))
             throw new InvalidOperationException("The web page has no form to submit" + (button == null ? "." : $" with \"{button}\"."));
     });

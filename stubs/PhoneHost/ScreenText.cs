@@ -114,11 +114,14 @@ internal sealed class ScreenText
                 yield return text;
     }
 
+    /// <summary>The views of that kind that are visible in the element, itself included.</summary>
+    public static IEnumerable<T> Visible<T>(Element element) where T : Element =>
+        element is VisualElement { IsVisible: false } ? Enumerable.Empty<T>()
+        : (element is T view ? new[] { view } : Enumerable.Empty<T>()).Concat(((IVisualTreeElement)element).GetVisualChildren().OfType<Element>().SelectMany(Visible<T>));
+
     /// <summary>The pictures inside a view touched as one, by their file names.</summary>
     private static IEnumerable<string> Pictures(Element element) =>
-        element is VisualElement { IsVisible: false } ? Enumerable.Empty<string>()
-        : (element is Image { Source: FileImageSource { File: { } file } } ? new[] { file } : Enumerable.Empty<string>())
-            .Concat(((IVisualTreeElement)element).GetVisualChildren().OfType<Element>().SelectMany(Pictures));
+        Visible<Image>(element).Select(image => (image.Source as FileImageSource)?.File).Where(file => file != null);
 
     private void Walk(Element element, string indent)
     {

@@ -12,8 +12,6 @@ namespace VelraTra.Tests;
 /// </summary>
 public class PlacesJobTests
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
-
     /// <summary>Starts the app, skips the walkthrough and waits for the default program's stations.</summary>
     private static async Task<RiderSession> StartOnMap(Action<PhoneSettings> configure = null)
     {
@@ -22,18 +20,6 @@ public class PlacesJobTests
         await rider.Phone.Tap("Skip");
         await rider.See("pin State St & Capitol Square");
         return rider;
-    }
-
-    /// <summary>Waits until the text has left the screen.</summary>
-    private static async Task Gone(RiderSession rider, string text)
-    {
-        var until = DateTime.UtcNow + Wait;
-        while (rider.Phone.Screen().Contains(text, StringComparison.OrdinalIgnoreCase))
-        {
-            if (DateTime.UtcNow > until)
-                Assert.Fail($"\"{text}\" stayed on screen:\n{rider.Phone.Screen()}");
-            await Task.Delay(100);
-        }
     }
 
     #region All locations
@@ -66,15 +52,15 @@ public class PlacesJobTests
         await rider.See("QuaraVel Denver Denver, CO");
 
         await rider.Phone.Type(AppResources.FilterLabel, "den");
-        await Gone(rider, "Madison, WI");
+        await rider.Gone("Madison, WI");
         await rider.See("Denver, CO");
 
         await rider.Phone.Type(AppResources.FilterLabel, "QuaraVel M");
         await rider.See("Madison, WI");
-        await Gone(rider, "Denver, CO");
+        await rider.Gone("Denver, CO");
 
         await rider.Phone.Type(AppResources.FilterLabel, "adison");
-        await Gone(rider, "Madison, WI");
+        await rider.Gone("Madison, WI");
         Assert.DoesNotContain("Denver, CO", rider.Phone.Screen());
     }
 
@@ -106,7 +92,7 @@ public class PlacesJobTests
             await rider.Phone.Swipe("left");
         await rider.See(AppResources.OkGotIt);
         await rider.Phone.Tap(AppResources.OkGotIt);
-        await Gone(rider, "AppWalkthroughPage");
+        await rider.Gone("AppWalkthroughPage");
         await rider.See(AppResources.AboutQuaraVelPageParagraph);
         Assert.Empty(rider.Phone.Errors);
     }
@@ -171,7 +157,7 @@ public class PlacesJobTests
         await rider.Phone.Tap(AppResources.SubmitRequest);
 
         var expected = AppResources.ResourceManager.GetString(messageKey);
-        Assert.True(await rider.Phone.WaitFor("[Alert]", Wait), rider.Phone.Screen());
+        await rider.See("[Alert]");
         var alert = Assert.Single(rider.Phone.Alerts);
         Assert.Equal(expected, alert.Message.Trim('\n', '\u2022', ' '));
         Assert.Empty(rider.Store.RepairRequests);

@@ -70,6 +70,18 @@ public sealed class RiderSession : IAsyncDisposable
             Xunit.Assert.Fail($"\"{text}\" never showed. Screen:\n{Phone.Screen()}");
     }
 
+    /// <summary>Waits until the text has left the screen and fails with the screen when it stays.</summary>
+    public async Task Gone(string text)
+    {
+        var until = DateTime.UtcNow + Wait;
+        while (Phone.Screen().Contains(text, StringComparison.OrdinalIgnoreCase))
+        {
+            if (DateTime.UtcNow > until)
+                Xunit.Assert.Fail($"\"{text}\" stayed on screen:\n{Phone.Screen()}");
+            await Task.Delay(100);
+        }
+    }
+
     /// <summary>Signs in on the Sign In tab through the identity server's page, as the rider types it.</summary>
     public async Task SignIn(string username, string password)
     {
