@@ -3,17 +3,12 @@ namespace VelraTra.Core.Models.User
 	/// <summary>
 	/// Filled in on the client and not serialized with UserModel.
 	/// </summary>
-	public class UserClaims
+	public partial class UserClaims
 	{
 		public int UserId { get; set; }
 		public string Name { get; set; }
 		public string Email { get; set; }
 		public string SystemId { get; set; }
 		public List<string> Roles { get; set; }
-		/// <summary>
-		/// Subject and tenant read from the signed-in rider's identity.
-		/// </summary>
-		public string Subject { get; set; }
-		public string Tenant { get; set; }
 	}
 }
