@@ -161,6 +161,7 @@ public class ConfirmSystemLocationHelper
         }
         catch (Exception e)
         {
+            _mapViewModel.IsLoading = false;
             Console.WriteLine(e.Message);
         }
     }
