@@ -42,7 +42,7 @@ public class SelectedSystemManager : ISelectedSystemManager, INotifyPropertyChan
         _systemSummary = new SystemSummary();
         // Reloads the last stored program only if the user picked it by hand; otherwise it does
         // nothing.
-        _manualSystemSelection = ReactiveCommand.Create<Unit>(async _ =>
+        _manualSystemSelection = ReactiveCommand.CreateFromTask<Unit>(async _ =>
         {
             bool isManualSelect = Preferences.Default.Get(AppPreferences.ManualSystemSelectKey, false);
             if (isManualSelect)
