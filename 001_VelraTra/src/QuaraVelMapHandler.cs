@@ -72,6 +72,7 @@ public class QuaraVelMapHandler : MapHandler
 		{
 			// Views are reused per pin Id, so a view is only recycled for the same station.
 			annotationView = mapView.DequeueReusableAnnotation(customAnnotation.Identifier.ToString()) ?? new MKAnnotationView(annotation, customAnnotation.Identifier.ToString());
+			annotationView.Annotation = annotation;
 			annotationView.Image = customAnnotation.Image;
 			annotationView.CanShowCallout = true;
 			// Moves the image 20 points up from the pin's coordinate.
@@ -156,7 +157,7 @@ public class QuaraVelMapHandler : MapHandler
 					{
 						// Unavailable stations get StationCount drawn on the icon. Available ones
 						// show the plain icon.
-						var image = !(cp.StationAvailable) ? TextToImage(new NSString(cp.StationCount), cp.StationPinIcon.PinIconImgSrc.ToString(), result?.Value) : result?.Value;
+						var image = !(cp.StationAvailable) && result?.Value is not null ? TextToImage(new NSString(cp.StationCount), cp.StationPinIcon.PinIconImgSrc.ToString(), result.Value) : result?.Value;
 						var annotation = new CustomAnnotation()
 						{
 							Identifier = cp.Id,
