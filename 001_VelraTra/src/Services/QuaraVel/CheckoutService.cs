@@ -155,7 +155,14 @@ namespace VelraTra.Services.QuaraVel
 				};
 			}
 
-			var error = JsonConvert.DeserializeObject<ErrorListDto>(responseJson);
+			ErrorListDto error = null;
+			try
+			{
+				error = JsonConvert.DeserializeObject<ErrorListDto>(responseJson);
+			}
+			catch (JsonException)
+			{
+			}
 			// Each error code maps to a message, one per line joined by CRLF. A body without an
 			// error list falls back to the localized unknown-error text.
 			string errorMsg = error?.ErrorList != null
