@@ -213,12 +213,13 @@ namespace VelraTra.Services.QuaraVel.OidcClient
         {
             _authResponse = new AuthorizeResponse(response);
 
+            var success = false;
             if (!_authResponse.IsError)
             {
-                await GetUserRefreshToken();
+                success = await GetUserRefreshToken();
             }
 
-            return new ServiceResult<bool> {Result = !_authResponse.IsError, ErrorMessage = _authResponse.Error};
+            return new ServiceResult<bool> {Result = success, ErrorMessage = _authResponse.Error ?? (success ? null : AppResources.GetLocalizedString("CantRefreshHybridUserAccessToken"))};
         }
 
         #endregion
