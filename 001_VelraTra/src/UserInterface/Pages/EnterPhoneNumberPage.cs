@@ -58,7 +58,8 @@ namespace VelraTra.UserInterface.Pages
                 IconName = "phone_icon_black",
                 Entry = new AutofillEntry()
                 {
-                    MaxLength = 11,
+                    // Room for a "+1 " prefix followed by the masked "(XXX) XXX-XXXX" format.
+                    MaxLength = "+1 (XXX) XXX-XXXX".Length,
                     Placeholder = AppResources.PhoneNumber,
                     Keyboard = Keyboard.Telephone,
                     Style = (Style)App.ResourceDictionary["Styles"]["AutofillEntry"],
