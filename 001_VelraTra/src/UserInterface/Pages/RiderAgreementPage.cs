@@ -76,7 +76,7 @@ public class RiderAgreementPage : ContentPageBase<RiderAgreementViewModel>
 
         _eulaScrollView = new ScrollView { Content = agreement };
         // The subscription is removed in OnDisappearing. SetupUI doesn't run again if the page
-        // reappears, so a page shown a second time no longer tracks scrolling.
+        // reappears, so OnAppearing attaches it again.
         _eulaScrollView.Scrolled += EulaScrollView_Scrolled;
 
         _additionalRiderFirstNameEntry = new IconEntry
@@ -150,6 +150,14 @@ public class RiderAgreementPage : ContentPageBase<RiderAgreementViewModel>
         };
 
         return page;
+    }
+
+    protected override void OnAppearing()
+    {
+        base.OnAppearing();
+
+        _eulaScrollView.Scrolled -= EulaScrollView_Scrolled;
+        _eulaScrollView.Scrolled += EulaScrollView_Scrolled;
     }
 
     protected override void OnDisappearing()
