@@ -85,7 +85,7 @@ public class StationDetailsView : ContentView
             FontSize = 15,
             FontAutoScalingEnabled = true
         }.FormattedText(
-                new Span().Bind(Span.TextProperty, nameof(_mapViewModel.LastStationRefreshDt), mode: BindingMode.OneTime, stringFormat: AppResources.Updated + " {0}", source: _mapViewModel)
+                new Span().Bind(Span.TextProperty, nameof(_mapViewModel.LastStationRefreshDt), mode: BindingMode.OneWay, stringFormat: AppResources.Updated + " {0}", source: _mapViewModel)
             );
 
         Label outOfServiceLabel = new()
