@@ -248,11 +248,13 @@ internal sealed class WebViewHandler : PhoneViewHandler, IWebViewDelegate
     private static readonly Regex ElementRef = new(@"document\.getElementById\(\s*(['""])(?<id>[^'""]*)\1\s*\)");
     private static readonly Regex Assign = new(ElementRef + @"\.value\s*=\s*(?<value>""(?:[^""\\]|\\.)*""|'(?:[^'\\]|\\.)*')");
     private static readonly Regex Click = new(ElementRef + @"\.click\(\s*\)");
+    /// <summary>A script's value: the literal that ends the branch it takes, as in "if (…) { …; true; } else { false; }".</summary>
+    private static readonly Regex Value = new(@"(?<then>true|false);\s*\}\s*else\s*\{\s*(?<otherwise>true|false);\s*\}\s*$");
 
     /// <summary>
     /// Runs the little script a sign-in form takes: an optional if(...) over getElementById look-ups,
     /// then value assignments of string literals and click() calls. Gives what a browser would
-    /// answer for such a script: nothing ("null").
+    /// answer for such a script: the true or false that ends the branch taken, else nothing.
     /// </summary>
     private string Evaluate(string script)
     {
@@ -263,8 +265,9 @@ internal sealed class WebViewHandler : PhoneViewHandler, IWebViewDelegate
         if (wrapped.Success)
             script = Regex.Unescape(wrapped.Groups["s"].Value);
         var guard = Regex.Match(script, @"^\s*if\s*\((?<cond>[^{]*)\)\s*\{");
+        var ending = Value.Match(script);
         if (guard.Success && ElementRef.Matches(guard.Groups["cond"].Value).Any(m => _document.GetElementById(m.Groups["id"].Value) == null))
-            return null;
+            return ending.Success ? ending.Groups["otherwise"].Value : null;
         foreach (Match assign in Assign.Matches(script))
         {
             var literal = assign.Groups["value"].Value;
@@ -278,7 +281,7 @@ internal sealed class WebViewHandler : PhoneViewHandler, IWebViewDelegate
             if (element != null)
                 Press(element.Id);
         }
-        return null;
+        return ending.Success ? ending.Groups["then"].Value : null;
     }
 
     #endregion

@@ -24,6 +24,7 @@ namespace VelraTra.UserInterface.Views
         public WebView _userSignInWebView;
         private string _username = string.Empty;
         private string _password = string.Empty;
+        private bool _credentialsSubmitted;
 
         public HeadlessSignInWebViewer(IAccessTokenProvider accessTokenProvider, ISelectedSystemManager selectedSystemManager, IUserManager userManager, IShellHelper shellHelper)
         {
@@ -37,6 +38,7 @@ namespace VelraTra.UserInterface.Views
         {
             _username = username;
             _password = password;
+            _credentialsSubmitted = false;
 
             // A new view is built on every call, so each sign-in starts fresh from the authorize
             // URL with the credentials just stored.
@@ -63,7 +65,9 @@ namespace VelraTra.UserInterface.Views
         async Task IdentityServerNavigated()
         {
             // Runs after every completed navigation; the script only acts on a page that has all
-            // three form elements.
+            // three form elements, and only until the credentials have been submitted once.
+            if (_credentialsSubmitted)
+                return;
             SetTextFieldValues();
         }
 
@@ -103,7 +107,7 @@ namespace VelraTra.UserInterface.Views
             var finishedJs = "if(document.getElementById('Username') && document.getElementById('Password') && document.getElementById('signIn')) {" +
             "document.getElementById('Username').value = " + JsonConvert.ToString(_username ?? string.Empty) + ";" +
             "document.getElementById('Password').value = " + JsonConvert.ToString(_password ?? string.Empty) + ";" +
-            "document.getElementById('signIn').click();}";
+            "document.getElementById('signIn').click(); true;} else { false; }";
 
             try
             {
@@ -112,9 +116,12 @@ namespace VelraTra.UserInterface.Views
 #if IOS
                 var nativeWebView = _userSignInWebView.Handler.PlatformView as global::WebKit.WKWebView;
 
-                await nativeWebView.EvaluateJavaScriptAsync(finishedJs);
+                var result = await nativeWebView.EvaluateJavaScriptAsync(finishedJs);
+                if (result is global::Foundation.NSNumber submitted && submitted.BoolValue)
+                    _credentialsSubmitted = true;
 #else
-                await _userSignInWebView.EvaluateJavaScriptAsync(finishedJs);
+                if (await _userSignInWebView.EvaluateJavaScriptAsync(finishedJs) == "true")
+                    _credentialsSubmitted = true;
 #endif
             }
             catch (Exception ex)
