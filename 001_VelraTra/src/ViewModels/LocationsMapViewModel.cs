@@ -118,11 +118,12 @@ namespace VelraTra.ViewModels
         {
             IsLoading = true;
 
-            LocationModels = await ServiceCaller.CallService(SystemService.GetLocationsList, null, true);
+            var locations = await ServiceCaller.CallService(SystemService.GetLocationsList, null, true);
 
             // A null result keeps the previous pins on the map.
-            if (LocationModels != null)
+            if (locations != null)
             {
+                LocationModels = locations;
                 Pins = new FastObservableCollection<MapPin>(LocationModels.Select(l => new MapPin(l)));
             }
 
