@@ -753,8 +753,30 @@ namespace VelraTra.ViewModels.Mapping
                 return new MvxCommand<string>(async (inputString) =>
                 {
                     BikeCheckoutError = null;
-                    // A null input becomes 0. Non-numeric or out-of-range text throws here.
-                    var inputNum = Convert.ToInt32(inputString);
+                    // A null input becomes 0. Non-numeric or out-of-range text shows a checkout error.
+                    int inputNum;
+                    try
+                    {
+                        inputNum = Convert.ToInt32(inputString);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+                    {
+                        if (VellelorSettings.Instance.AreDashBikesEnabled)
+                        {
+                            DisplayCheckoutAlert(false, string.Format(AppResources.GetLocalizedString("FailedToCheckoutDashBike"), inputString));
+                        }
+                        else
+                        {
+                            BikeCheckoutError = new BikeCheckoutError()
+                            {
+                                IsTryAgain = true,
+                                Title = string.Empty,
+                                ActionText = string.Empty,
+                                Error = string.Format(AppResources.GetLocalizedString("FailedToCheckoutBikeAtDock"), inputString)
+                            };
+                        }
+                        return;
+                    }
 
                     // With dash bikes, the input is an unlock code. Otherwise it is a dock number
                     // at the selected station.
