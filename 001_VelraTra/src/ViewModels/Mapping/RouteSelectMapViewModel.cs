@@ -284,7 +284,9 @@ namespace VelraTra.ViewModels.Mapping
 			else
 				EndLocation = poiPoint;
 			
-			// Both locations are read here, so the one not just replaced must already be set.
+			// Both locations are read here, so nothing is requested until both are set.
+			if (StartLocation == null || EndLocation == null)
+				return;
 			PoiSearchResultViewModel from = new PoiSearchResultViewModel();
 			from.IsPoi = StartLocation.Type.Equals(PoiType.Poi);
 			from.IsStation = StartLocation.Type.Equals(PoiType.Kiosk);
