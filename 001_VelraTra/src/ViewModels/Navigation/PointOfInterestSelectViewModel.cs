@@ -246,6 +246,11 @@ namespace VelraTra.ViewModels.Navigation
                     });
                 });
             }
+            else if (this._previousCancellationTokenSource != null)
+            {
+                this._previousCancellationTokenSource.Cancel();
+                this.IsLoading = false;
+            }
         }
 
         /// <summary>
@@ -259,6 +264,9 @@ namespace VelraTra.ViewModels.Navigation
 
         public async void Init()
         {
+            // The collection is created here, before the first Search. With empty text, that first
+            // Search fills it with every station.
+            this.SearchResults = new FastObservableCollection<PoiSearchResultViewModel>();
             var services = new GbfsApiService();
             var stationsResult = await ServiceCaller.CallService(services.GetStationInformationAsync);
             var stations = stationsResult;
@@ -268,9 +276,6 @@ namespace VelraTra.ViewModels.Navigation
             }
 
             this._stations = stations.Stations;
-            // The collection is created here, before the first Search. With empty text, that first
-            // Search fills it with every station.
-            this.SearchResults = new FastObservableCollection<PoiSearchResultViewModel>();
             this.Search();
         }
     }
