@@ -174,6 +174,11 @@ namespace VelraTra.ViewModels.Profile
                 }
 
                 AddTripsToDictionary(year, month, trips);
+
+                if (SelectedDate.Year == year && SelectedDate.Month == month)
+                {
+                    await UpdateSelectedDayTrips();
+                }
             }
         }
 
@@ -183,9 +188,12 @@ namespace VelraTra.ViewModels.Profile
             // GetTripsFromDictionary must build it the same way.
             var key = string.Format("{0}/{1}", year, month);
 
-            if (_tripsDictionary.ContainsKey(key))
+            lock (_tripsDictionary)
             {
-                return true;
+                if (_tripsDictionary.ContainsKey(key))
+                {
+                    return true;
+                }
             }
 
             return false;
@@ -199,15 +207,18 @@ namespace VelraTra.ViewModels.Profile
         {
             var key = string.Format("{0}/{1}", year, month);
 
-            if (_tripsDictionary.ContainsKey(key))
+            lock (_tripsDictionary)
             {
-                _tripsDictionary[key] = trips;
-                UpdateHighlightedDates(year, month, trips);
-            }
-            else
-            {
-                _tripsDictionary.Add(key, trips);
-                UpdateHighlightedDates(year, month, trips);
+                if (_tripsDictionary.ContainsKey(key))
+                {
+                    _tripsDictionary[key] = trips;
+                    UpdateHighlightedDates(year, month, trips);
+                }
+                else
+                {
+                    _tripsDictionary.Add(key, trips);
+                    UpdateHighlightedDates(year, month, trips);
+                }
             }
         }
 
@@ -245,9 +256,12 @@ namespace VelraTra.ViewModels.Profile
         {
             var key = string.Format("{0}/{1}", year, month);
 
-            if (_tripsDictionary.ContainsKey(key))
+            lock (_tripsDictionary)
             {
-                return _tripsDictionary[key];
+                if (_tripsDictionary.ContainsKey(key))
+                {
+                    return _tripsDictionary[key];
+                }
             }
 
             // After the fetch the key always exists, so the second lookup returns without fetching
