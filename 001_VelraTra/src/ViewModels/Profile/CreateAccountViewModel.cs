@@ -59,6 +59,9 @@ namespace VelraTra.ViewModels.Profile
         private string _creditCardExpiration;
         private int _creditCardExpirationMonth;
         private int _creditCardExpirationYear;
+        private MvxSubscriptionToken _loggedInToken;
+        private MvxSubscriptionToken _goToPlanSelectToken;
+        private MvxSubscriptionToken _completeRenewMembershipToken;
 
         /// <summary>
         /// Logging in, going to plan select, or completing a renewal each mark this screen to be
@@ -66,17 +69,17 @@ namespace VelraTra.ViewModels.Profile
         /// </summary>
         public CreateAccountViewModel(IMvxMessenger messenger)
         {
-            messenger.Subscribe<LoggedInMessage>(locationMessage =>
+            this._loggedInToken = messenger.Subscribe<LoggedInMessage>(locationMessage =>
             {
                 this._isMarkedForDeletion = true;
             });
 
-            messenger.Subscribe<GoToPlanSelectMessage>(planSelectMessage =>
+            this._goToPlanSelectToken = messenger.Subscribe<GoToPlanSelectMessage>(planSelectMessage =>
             {
                 this._isMarkedForDeletion = true;
             });
 
-            messenger.Subscribe<CompleteRenewMembershipMessage>(planSelectMessage =>
+            this._completeRenewMembershipToken = messenger.Subscribe<CompleteRenewMembershipMessage>(planSelectMessage =>
             {
                 this._isMarkedForDeletion = true;
             });
@@ -259,6 +262,7 @@ namespace VelraTra.ViewModels.Profile
                 if (this._email != value)
                 {
                     this._email = value;
+                    this.HasEmailAvailabilityBeenVerified = false;
 
                     // The format check runs before the availability check so that
                     // VerifyEmailAvailability sees the current EmailError and skips the remote
@@ -887,7 +891,13 @@ namespace VelraTra.ViewModels.Profile
             }
             else
             {
-                var emailResult = await EmailValidationService.ValidateEmail(this.Email);
+                var email = this.Email;
+                var emailResult = await EmailValidationService.ValidateEmail(email);
+                if (email != this.Email)
+                {
+                    return;
+                }
+
                 if (emailResult.IsError)
                 {
                     // This message is shown until the next validation. ValidateAllFields clears
