@@ -26,6 +26,11 @@ namespace VelraTra.ViewModels.Profile
         /// </summary>
         private Dictionary<string, List<UserStatementDetailViewModel>> _userStatementsDictionary;
 
+        /// <summary>
+        /// Guards access to the dictionary from the background update and the UI thread.
+        /// </summary>
+        private readonly object _dictionaryLock = new object();
+
         private DateTime _selectedDate;
         /// <summary>
         /// The selected date
@@ -113,8 +118,9 @@ namespace VelraTra.ViewModels.Profile
         private async Task UpdateSelectedDayUserStatements()
         {
             // This returns null while another fetch for the same month is in flight. In that case
-            // the list is left as it is.
-            var userStatements = await GetUserStatementsFromDictionary(this.SelectedDate.Year, this.SelectedDate.Month);
+            // the list is left as it is until that fetch finishes.
+            var date = this.SelectedDate;
+            var userStatements = await GetUserStatementsFromDictionary(date.Year, date.Month);
             if (userStatements == null)
             {
                 return;
@@ -122,9 +128,13 @@ namespace VelraTra.ViewModels.Profile
 
             Mvx.Resolve<IMvxMainThreadDispatcher>().RequestMainThreadAction(() =>
                 {
+                    if (this.SelectedDate != date)
+                    {
+                        return;
+                    }
                     // Only the day is compared, because the list already belongs to the selected
                     // year and month.
-                    this.SelectedDayUserStatements.AddItems(userStatements.Where(t => t.AssessedDate.Day == this.SelectedDate.Day), true);
+                    this.SelectedDayUserStatements.AddItems(userStatements.Where(t => t.AssessedDate.Day == date.Day), true);
                     RaisePropertyChanged(() => SelectedDayUserStatements);
                 });
         }
@@ -166,6 +176,10 @@ namespace VelraTra.ViewModels.Profile
                 }
 
                 AddUserStatementsToDictionary(year, month, viewModelListToAdd);
+                if (this.SelectedDate.Year == year && this.SelectedDate.Month == month)
+                {
+                    await UpdateSelectedDayUserStatements();
+                }
             }
             finally
             {
@@ -182,9 +196,12 @@ namespace VelraTra.ViewModels.Profile
         private bool UserStatementsHaveBeenFetched(int year, int month)
         {
             string key = string.Format("{0}/{1}", year, month);
-            if (_userStatementsDictionary.ContainsKey(key))
+            lock (_dictionaryLock)
             {
-                return true;
+                if (_userStatementsDictionary.ContainsKey(key))
+                {
+                    return true;
+                }
             }
             return false;
         }
@@ -200,17 +217,20 @@ namespace VelraTra.ViewModels.Profile
         private void AddUserStatementsToDictionary(int year, int month, List<UserStatementDetailViewModel> userStatements)
         {
             string key = string.Format("{0}/{1}", year, month);
-            if (_userStatementsDictionary.ContainsKey(key))
+            lock (_dictionaryLock)
             {
-                _userStatementsDictionary[key] = userStatements;
-                // This runs for a null list as well. UpdateHighlightedDates returns without doing
-                // anything in that case.
-                this.UpdateHighlightedDates(year, month, userStatements);
-            }
-            else
-            {
-                _userStatementsDictionary.Add(key, userStatements);
-                this.UpdateHighlightedDates(year, month, userStatements);
+                if (_userStatementsDictionary.ContainsKey(key))
+                {
+                    _userStatementsDictionary[key] = userStatements;
+                    // This runs for a null list as well. UpdateHighlightedDates returns without doing
+                    // anything in that case.
+                    this.UpdateHighlightedDates(year, month, userStatements);
+                }
+                else
+                {
+                    _userStatementsDictionary.Add(key, userStatements);
+                    this.UpdateHighlightedDates(year, month, userStatements);
+                }
             }
         }
 
@@ -261,9 +281,12 @@ namespace VelraTra.ViewModels.Profile
         private async Task<List<UserStatementDetailViewModel>> GetUserStatementsFromDictionary(int year, int month)
         {
             string key = string.Format("{0}/{1}", year, month);
-            if (_userStatementsDictionary.ContainsKey(key))
+            lock (_dictionaryLock)
             {
-                return _userStatementsDictionary[key];
+                if (_userStatementsDictionary.ContainsKey(key))
+                {
+                    return _userStatementsDictionary[key];
+                }
             }
 
             // After the fetch, the key always exists, possibly holding null. The recursive call
