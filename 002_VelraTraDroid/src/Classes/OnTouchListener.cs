@@ -29,7 +29,7 @@ namespace VelraTra.Droid.Classes
                     var selectionStart = et.SelectionStart;
                     if (et.InputType == (InputTypes.ClassText | InputTypes.TextVariationPassword))
                     {
-                        et.InputType = InputTypes.TextVariationVisiblePassword;
+                        et.InputType = InputTypes.ClassText | InputTypes.TextVariationVisiblePassword;
                     }
                     else if (et.InputType == (InputTypes.ClassNumber | InputTypes.NumberVariationPassword))
                     {
