@@ -128,7 +128,7 @@ namespace VelraTra.Droid.Views
                 }
 
                 // Show success message
-                var icon = Application.Context.GetDrawable(Resource.Drawable.icon_check_circle_16dp_positive);
+                var icon = Android.Support.V4.Content.ContextCompat.GetDrawable(Application.Context, Resource.Drawable.icon_check_circle_16dp_positive);
                 // SetError with a drawable only draws the icon if its bounds are already set.
                 icon.SetBounds(0, 0, icon.IntrinsicWidth, icon.IntrinsicHeight);
                 _emailEditText.SetError("Available", icon);
