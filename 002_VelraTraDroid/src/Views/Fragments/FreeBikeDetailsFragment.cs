@@ -87,11 +87,11 @@ namespace VelraTra.Droid.Views.Fragments
                 {
                     _checkoutFab.Hide();
                 }
-                // The click re-checks Action only, so a fab shown because of SubAction opens no
-                // prompt.
+                // The click re-checks Action and SubAction, so a fab shown because of either opens
+                // the prompt.
                 _checkoutFab.Click += (s, e) =>
                 {
-                    if (Action == PinDetailAction.CheckoutBike)
+                    if (Action == PinDetailAction.CheckoutBike || SubAction == PinDetailAction.CheckoutBike)
                     {
                         CreateBikeCheckoutAlert();
                     }
@@ -105,8 +105,8 @@ namespace VelraTra.Droid.Views.Fragments
                 }
                 _navigateFab.Click += (s, e) =>
                 {
-                    // Passes _name, which holds only a value set before the view was created.
-                    NavigateSelectedCommand?.Execute(_name);
+                    // Passes Name, which reads the shown label once the view exists.
+                    NavigateSelectedCommand?.Execute(Name);
                 };
 
                 // Below API 21, 20 dp of extra bottom padding is added in pixels. At density 2.0
