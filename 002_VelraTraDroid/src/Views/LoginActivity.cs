@@ -67,8 +67,12 @@ namespace VelraTra.Droid.Views {
 		}
 
 		private async void LoadUrl() {
-			var url = await VellelorAppContext.Instance.Auth.UserAccess.StartHybridFlow();
-			_webView.LoadUrl(url);
+			try {
+				var url = await VellelorAppContext.Instance.Auth.UserAccess.StartHybridFlow();
+				_webView.LoadUrl(url);
+			} catch (Exception) {
+				Finish();
+			}
 		}
 
 		/// <summary>
@@ -86,9 +90,14 @@ namespace VelraTra.Droid.Views {
 				return;
 			}
 
+			var userFailed = false;
 			var user = await ServiceCaller.CallService(AccountService.GetUserAsync, error => {
+				userFailed = true;
 				Finish();
 			});
+			if (userFailed) {
+				return;
+			}
             // Claims may be absent. When present, the crash-report id is "Tenant_Subject", so
             // tenant "eu" with subject "17" gives "eu_17".
             if(VellelorSettings.Instance.CurrentUserClaims != null) {
