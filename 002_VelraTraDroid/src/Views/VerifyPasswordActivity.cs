@@ -69,8 +69,15 @@ namespace VelraTra.Droid.Views
 
         private async void LoadUrl()
         {
-            var url = await VellelorAppContext.Instance.Auth.UserModify.StartHybridFlow();
-            _webView.LoadUrl(url);
+            try
+            {
+                var url = await VellelorAppContext.Instance.Auth.UserModify.StartHybridFlow();
+                _webView.LoadUrl(url);
+            }
+            catch (Exception)
+            {
+                Finish();
+            }
 
         }
 
