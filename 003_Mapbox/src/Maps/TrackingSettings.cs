@@ -107,6 +107,21 @@ namespace Mapbox.Maps {
 			} finally {
 				}
 			}
+			[global::Android.Runtime.Register ("setDismissBearingTrackingOnGesture", "(Z)V", "GetSetDismissBearingTrackingOnGesture_ZHandler")]
+			set {
+				if (id_setDismissBearingTrackingOnGesture_Z == IntPtr.Zero)
+					id_setDismissBearingTrackingOnGesture_Z = JNIEnv.GetMethodID (class_ref, "setDismissBearingTrackingOnGesture", "(Z)V");
+				try {
+					JValue[] __args = new JValue [1];
+					__args [0] = new JValue (value);
+
+					if (((object) this).GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setDismissBearingTrackingOnGesture_Z, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDismissBearingTrackingOnGesture", "(Z)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_isDismissLocationTrackingOnGesture;
@@ -156,6 +171,21 @@ namespace Mapbox.Maps {
 					else
 						return JNIEnv.CallNonvirtualBooleanMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "isDismissLocationTrackingOnGesture", "()Z"));
 			} finally {
+				}
+			}
+			[global::Android.Runtime.Register ("setDismissLocationTrackingOnGesture", "(Z)V", "GetSetDismissLocationTrackingOnGesture_ZHandler")]
+			set {
+				if (id_setDismissLocationTrackingOnGesture_Z == IntPtr.Zero)
+					id_setDismissLocationTrackingOnGesture_Z = JNIEnv.GetMethodID (class_ref, "setDismissLocationTrackingOnGesture", "(Z)V");
+				try {
+					JValue[] __args = new JValue [1];
+					__args [0] = new JValue (value);
+
+					if (((object) this).GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setDismissLocationTrackingOnGesture_Z, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDismissLocationTrackingOnGesture", "(Z)V"), __args);
+				} finally {
 				}
 			}
 		}
@@ -212,6 +242,21 @@ namespace Mapbox.Maps {
 					else
 						return JNIEnv.CallNonvirtualBooleanMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "isDismissTrackingOnGesture", "()Z"));
 			} finally {
+				}
+			}
+			[global::Android.Runtime.Register ("setDismissTrackingOnGesture", "(Z)V", "GetSetDismissTrackingOnGesture_ZHandler")]
+			set {
+				if (id_setDismissTrackingOnGesture_Z == IntPtr.Zero)
+					id_setDismissTrackingOnGesture_Z = JNIEnv.GetMethodID (class_ref, "setDismissTrackingOnGesture", "(Z)V");
+				try {
+					JValue[] __args = new JValue [1];
+					__args [0] = new JValue (value);
+
+					if (((object) this).GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setDismissTrackingOnGesture_Z, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDismissTrackingOnGesture", "(Z)V"), __args);
+				} finally {
 				}
 			}
 		}
@@ -388,6 +433,21 @@ namespace Mapbox.Maps {
 			} finally {
 				}
 			}
+			[global::Android.Runtime.Register ("setMyBearingTrackingMode", "(I)V", "GetSetMyBearingTrackingMode_IHandler")]
+			set {
+				if (id_setMyBearingTrackingMode_I == IntPtr.Zero)
+					id_setMyBearingTrackingMode_I = JNIEnv.GetMethodID (class_ref, "setMyBearingTrackingMode", "(I)V");
+				try {
+					JValue[] __args = new JValue [1];
+					__args [0] = new JValue (value);
+
+					if (((object) this).GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setMyBearingTrackingMode_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMyBearingTrackingMode", "(I)V"), __args);
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getMyLocationTrackingMode;
@@ -437,6 +497,21 @@ namespace Mapbox.Maps {
 					else
 						return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getMyLocationTrackingMode", "()I"));
 			} finally {
+				}
+			}
+			[global::Android.Runtime.Register ("setMyLocationTrackingMode", "(I)V", "GetSetMyLocationTrackingMode_IHandler")]
+			set {
+				if (id_setMyLocationTrackingMode_I == IntPtr.Zero)
+					id_setMyLocationTrackingMode_I = JNIEnv.GetMethodID (class_ref, "setMyLocationTrackingMode", "(I)V");
+				try {
+					JValue[] __args = new JValue [1];
+					__args [0] = new JValue (value);
+
+					if (((object) this).GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setMyLocationTrackingMode_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMyLocationTrackingMode", "(I)V"), __args);
+				} finally {
 				}
 			}
 		}
