@@ -15,6 +15,7 @@ using Microsoft.Extensions.Caching.Memory;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -305,7 +306,7 @@ namespace VelraTra.API.Repositories
             var accessToken = await _accessTokenProvider.GetAnonymousAccessToken();
 
             // The email is sent as the "username" parameter together with the system id.
-            var uri = _uriHelper.BuildGatewayUri($"/validation", tenant, "username=" + email + "&systemId=" + systemId);
+            var uri = _uriHelper.BuildGatewayUri($"/validation", tenant, "username=" + Uri.EscapeDataString(email) + "&systemId=" + systemId);
             var response = await _requestProvider.GetAsync<ValidateEmailResponse>(uri, accessToken, ct);
 
             return response.Result;
@@ -547,9 +548,8 @@ namespace VelraTra.API.Repositories
                 ct = ct != default(CancellationToken) ? ct : _cancelToken;
                 var accessToken = await _accessTokenProvider.GetAccessToken();
 
-                // The cursor is written with the default DateTime string form of the current
-                // culture.
-                var uri = _uriHelper.BuildGatewayUri($"/mobile/user/activities", tenant.ToLower(), $"count={count}&cursor={cursor}");
+                // The cursor is written in the culture-invariant round-trip date form and escaped.
+                var uri = _uriHelper.BuildGatewayUri($"/mobile/user/activities", tenant.ToLower(), $"count={count}&cursor={Uri.EscapeDataString(cursor.Value.ToString("o", CultureInfo.InvariantCulture))}");
                 var response = await _requestProvider.GetAsync<ActivitySummary>(uri, accessToken);
 
                 return response.Result;
