@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace VelraTra.Core.Models.Service
 {
@@ -50,9 +52,10 @@ namespace VelraTra.Core.Models.Service
 
         /// <summary>
         /// Typed as a single string, unlike the similar fields typed as collections; a JSON array
-        /// here would not bind to it.
+        /// here is joined into it with spaces.
         /// </summary>
         [JsonProperty("userinfo_encryption_alg_values_supported")]
+        [JsonConverter(typeof(SpaceJoinedStringConverter))]
         public string UserinfoEncryptionAlgValuesSupported { get; set; }
 
         [JsonProperty("userinfo_encryption_enc_values_supported")]
@@ -82,5 +85,18 @@ namespace VelraTra.Core.Models.Service
 
         [JsonProperty("ui_locales_supported")]
         public ICollection<string> UiLocalesSupported { get; set; }
+
+        private class SpaceJoinedStringConverter : JsonConverter
+        {
+            public override bool CanConvert(Type objectType) => objectType == typeof(string);
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                var token = JToken.Load(reader);
+                return token.Type == JTokenType.Array ? string.Join(" ", token.Values<string>()) : (string)token;
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => writer.WriteValue((string)value);
+        }
     }
 }
