@@ -94,7 +94,7 @@ namespace VelraTra.ViewModels
 
             // Does nothing when ProgramId is blank, so selecting before a system id is set has no
             // effect.
-            UpdateSelectedSystemCommand = ReactiveCommand.Create<Unit>(async _ =>
+            UpdateSelectedSystemCommand = ReactiveCommand.CreateFromTask<Unit>(async _ =>
             {                    
                 if (!string.IsNullOrWhiteSpace(ProgramId))
                 {
@@ -111,7 +111,7 @@ namespace VelraTra.ViewModels
         /// </summary>
         public async Task LoadData()
         {
-            LoadDataCommand = ReactiveCommand.Create<Unit>(async _ =>
+            LoadDataCommand = ReactiveCommand.CreateFromTask<Unit>(async _ =>
             {
                 var systemSummaries = await _portalRepository.GetSystemSummaries();
                 // Clear and AddRange in one Edit produce a single change set, so the list never
