@@ -123,9 +123,9 @@ public partial class CheckoutViewModel : ViewModelBase, IComponentQueryAttributa
                 var checkoutProgress = new CheckoutProgressResponse();
                 var delayRequest = false;
 
-                // The first poll runs right away. Each later poll waits one second first. There is
-                // no attempt cap or timeout, so the loop ends only when the status appears in
-                // _checkoutCompleteStatuses.
+                // The first poll runs right away. Each later poll waits one second first. The loop
+                // ends when the status appears in _checkoutCompleteStatuses or when leaving the
+                // page clears CheckoutInProgress.
                 do
                 {
                     if (delayRequest)
@@ -135,7 +135,7 @@ public partial class CheckoutViewModel : ViewModelBase, IComponentQueryAttributa
 
                     checkoutProgress = await _portalRepository.GetCheckoutProgressStatus(checkoutResponse.CheckoutId, _selectedSystemManager.Tenant);
                     delayRequest = true;
-                } while (!_checkoutCompleteStatuses.Contains(checkoutProgress.Status));
+                } while (CheckoutInProgress && !_checkoutCompleteStatuses.Contains(checkoutProgress.Status));
 
                 // An end status that is neither Completed nor Error leaves the drawer open.
                 // CheckoutInProgress stays true until the page is left.
@@ -202,8 +202,8 @@ public partial class CheckoutViewModel : ViewModelBase, IComponentQueryAttributa
 
     public Task NavigatedFromAsync()
     {
-        // Leaving the page mid-checkout must release the map lock and the progress flag, because
-        // the polling loop keeps running on its own.
+        // Leaving the page mid-checkout must release the map lock and the progress flag. Clearing
+        // the flag also ends the polling loop.
         CheckoutInProgress = false; ToggleBackgroundLock(false);
         return Task.CompletedTask;
     }
