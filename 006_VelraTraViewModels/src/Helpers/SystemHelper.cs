@@ -29,9 +29,9 @@ namespace VelraTra.ViewModels.Helpers
             // The first summary with a matching program id wins when several share one.
             var systemSummary = systemSummaryList.FirstOrDefault(x => x.ProgramId == programId);
             var tenantId = systemSummary?.Tenant ?? "den";
-            // If no summary matches, systemSummary is null and reading SystemId throws even though
-            // the tenant already fell back to "den".
-            return await _portalRepository.GetSystem(systemSummary.SystemId, tenantId, forceRefresh: forceRefresh);
+            // If no summary matches, systemSummary is null, so a null system id is passed and
+            // the tenant falls back to "den".
+            return await _portalRepository.GetSystem(systemSummary?.SystemId, tenantId, forceRefresh: forceRefresh);
         }
 
         /// <summary>
