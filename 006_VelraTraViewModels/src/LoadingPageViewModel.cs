@@ -54,15 +54,15 @@ namespace VelraTra.ViewModels
                     break;
                 case "IsFetchingData":
                     // this step turns Loading page on and off when fetching system data, only while the application is loading. 
-                    if (!_selectedSystemManager.IsFetchingData)
+                    if (!_selectedSystemManager.IsFetchingData && (IsLoading || IsSwitchingLocations))
                     {
                         // While switching locations, loading user data is skipped and the app goes
                         // straight to the map.
                         if (!IsSwitchingLocations)
                             await GetUserDataForLoggedInUser();
 
-                        // Runs every time fetching ends, so every completed fetch sends the app
-                        // back to the map tab.
+                        // Runs when fetching ends during loading or a location switch, sending the app
+                        // to the map tab.
                         NavigateToMapPage();
                     }
                     break;
