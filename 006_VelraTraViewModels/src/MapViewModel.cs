@@ -395,6 +395,9 @@ namespace VelraTra.ViewModels
 
                 _dockButtonBusy = true;
 
+                try
+                {
+
                 if (_userManager.LoggedInUser != null && !this.SelectedStation.StationId.Contains(_userManager.LoggedInUser.SystemId))
                 {
                     var userSystem = await _systemHelper.GetSystemData(_userManager.LoggedInUser.SystemId, true);
@@ -480,7 +483,15 @@ namespace VelraTra.ViewModels
                     }
                 }
 
-                _dockButtonBusy = false;
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(ex);
+                }
+                finally
+                {
+                    _dockButtonBusy = false;
+                }
             });
 
             this.NavigateCommand = cmd;
