@@ -150,10 +150,12 @@ public partial class AccountActivityViewModel : ViewModelBase
 
             // An empty page still advances the cursor but adds nothing to the list.
             if (activitySummary.UserActivities.Any()) await BuildUserActivities(activitySummary);
+            else _isBusy = false;
         }
         catch (Exception ex)
         {
-            Console.WriteLine("Error fetching next page of data.");
+            _isBusy = false;
+            Console.WriteLine($"Error fetching next page of data. {ex}");
         }
     }
 }
