@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Globalization;
 using System.Net;
 using System.Text;
 using System.Windows.Input;
@@ -9,6 +10,7 @@ using VelraTra.API.Repositories;
 using VelraTra.Core;
 using VelraTra.Core.Models;
 using VelraTra.Core.Models.Checkout;
+using VelraTra.Core.Models.Membership;
 using VelraTra.Core.Models.Registration;
 using VelraTra.Core.Models.Service;
 using VelraTra.Core.Models.System;
@@ -18,6 +20,7 @@ using VelraTra.Models.User;
 using VelraTra.ViewModels;
 using VelraTra.ViewModels.Helpers;
 using VelraTra.ViewModels.Helpers.PurchaseOrRenewHelper;
+using VelraTra.ViewModels.Purchase;
 using VelraTra.ViewModels.Managers;
 using Xunit;
 
@@ -135,6 +138,26 @@ public class ViewModelTests
         Assert.Single(_alerts.Shown);
         Assert.Equal("/EnterPhoneNumberPage", Assert.Single(_navigation.Routes));
         Assert.Same(createProfile.ProfileInfo, registration.ProfileInfo);
+    }
+
+    /// <summary>A card is good to the end of its expiry month: this month's passes the checks, last month's does not.</summary>
+    [Fact]
+    public async Task PaymentInfo_takes_a_card_until_its_expiry_month_is_over()
+    {
+        var registration = new RegistrationManager(null) { ProfileInfo = new ProfileInfo(), Pass = new MembershipPlan() };
+        var payment = new PaymentInfoViewModel(registration, null, _alerts, null, _userManager, _resources)
+        {
+            CreditCardNumber = "4242424242424242",
+            CreditCardExpirationDate = DateTime.Today.ToString("MM/yy", CultureInfo.InvariantCulture),
+            CvcNumber = "123",
+            ZipCode = "53703"
+        };
+
+        Assert.True(await payment.ValidateCardDetailsAsync());
+
+        payment.CreditCardExpirationDate = DateTime.Today.AddMonths(-1).ToString("MM/yy", CultureInfo.InvariantCulture);
+        Assert.False(await payment.ValidateCardDetailsAsync());
+        Assert.Contains("ExpirationDateValidation3", Assert.Single(_alerts.Shown).Message);
     }
 
     [Fact]

@@ -124,9 +124,10 @@ public partial class PaymentInfoViewModel : ViewModelBase, IApplyQueryParameters
             var cardYear = $"20{creditCardMonthAndYear[1]}";
             
             // remove the user itself from riders
+            var riders = _additionalRiders;
             if (_additionalRiders.Count > 0 && !IsRenewalFlow)
             {
-                _additionalRiders.RemoveAt(0);
+                riders = _additionalRiders.GetRange(1, _additionalRiders.Count - 1);
             }
 
             var purchaseRequest = new MobileRegistrationRequestV3Model
@@ -153,7 +154,7 @@ public partial class PaymentInfoViewModel : ViewModelBase, IApplyQueryParameters
                     ZipCode = ZipCode,
                     CardFullName = ProfileInfo.FirstName + " " + ProfileInfo.LastName
                 },
-                AdditionalRiders = _additionalRiders,
+                AdditionalRiders = riders,
             };
             var response = await _purchaseOrRenewHelper.PurchaseOrRenewMembership(purchaseRequest, IsRenewalFlow);
 
@@ -238,7 +239,7 @@ public partial class PaymentInfoViewModel : ViewModelBase, IApplyQueryParameters
         {
             _errors.Add(_appResourceService.GetAppResourceValue("ExpirationDateValidation2"));
         }
-        else if (date < DateTime.Today)
+        else if (date.AddMonths(1) <= DateTime.Today)
         {
             _errors.Add(_appResourceService.GetAppResourceValue("ExpirationDateValidation3"));
         }
