@@ -111,6 +111,7 @@ namespace VelraTra.ViewModels
                     OnPropertyChanged(nameof(Email));
                     OnPropertyChanged(nameof(Subscriptions));
                     OnPropertyChanged(nameof(PassCount));
+                    OnPropertyChanged(nameof(PrimaryPass));
                     // Recomputed here because sign-in and sign-out both change LoggedInUser.
                     ShowProfileContent = _userManager?.LoggedInUser?.UserName is null ? false : true;
                     break;
@@ -137,7 +138,7 @@ namespace VelraTra.ViewModels
         public string CreditCardType => ((CardType) (_userManager.LoggedInUser?.CardType ?? -1)).ToString();
         public List<Subscription>? Subscriptions => _userManager.LoggedInUser?.Subscriptions;
         /// <summary>
-        /// PrimaryPass is not raised when LoggedInUser changes, unlike the other user-derived
+        /// PrimaryPass is raised when LoggedInUser changes, like the other user-derived
         /// properties.
         /// </summary>
         public Subscription PrimaryPass
