@@ -12,14 +12,14 @@ namespace VelraTra.ViewModels
 	public class SupportViewModel : ViewModelBase, INotifyPropertyChanged
 	{
 		/// <summary>
-		/// Fields rather than properties, so binding engines that look only at properties will not
+		/// Properties rather than fields, so binding engines that look only at properties will
 		/// see these values.
 		/// </summary>
 		public class SystemContactInfo
 		{
-			public string SystemEmail;
-			public string SystemPhoneNumber;
-			public string SystemWebsite;
+			public string SystemEmail { get; set; }
+			public string SystemPhoneNumber { get; set; }
+			public string SystemWebsite { get; set; }
 		}
 
 		private readonly ISelectedSystemManager _selectedSystemManager;
@@ -36,7 +36,7 @@ namespace VelraTra.ViewModels
 		#region Binding Observables
 
 		/// <summary>
-		/// Declared separately from the base class event, so OnPropertyChanged calls go through the
+		/// Declared separately from the base class event, so setters raise it alongside the
 		/// base class notification.
 		/// </summary>
 		public event PropertyChangedEventHandler PropertyChanged;
@@ -61,6 +61,7 @@ namespace VelraTra.ViewModels
 				{
 					_selectedSystemContactInfo = value;
 					OnPropertyChanged(nameof(SelectedSystemContactInfo));
+					PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(SelectedSystemContactInfo)));
 				}
 			}
 		}
