@@ -47,9 +47,10 @@ namespace VelraTra.ViewModels
 			// Always requests the en-us text, whatever language the device is set to.
 			var systemEula = await _portalRepository.GetEula(_selectedSystemManager.SystemId, _selectedSystemManager.Tenant, "en-us");
 
-			// Assigned to the field directly, so no change notification is raised for
+			// Assigned to the field directly, then a change notification is raised for
 			// TermsAndConditions.
 			_termsAndConditions = systemEula.EulaText;
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(TermsAndConditions)));
 		}
 	}
 }
