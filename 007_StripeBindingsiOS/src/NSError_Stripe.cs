@@ -22,8 +22,7 @@ namespace StripeBindings.iOS {
 	// @category NSError (Stripe)
 	public static class NSError_Stripe {
 		/// <summary>
-		/// The selector is sent to the NSError class object, so the NSError receiver passed as the
-		/// extension's this argument is never used.
+		/// Handle of the NSError class object.
 		/// </summary>
 		[BindingImpl (BindingImplOptions.GeneratedCode | BindingImplOptions.Optimizable)]
 		static readonly NativeHandle class_ptr = Class.GetHandle ("NSError");
@@ -38,7 +37,7 @@ namespace StripeBindings.iOS {
 			var handle = jsonDictionary.GetHandle ();
 			// Runtime.GetNSObject returns null for a zero handle, so a nil result from the
 			// category comes back as a null NSError.
-			return Runtime.GetNSObject<NSError>(ApiDefinition.Messaging.NativeHandle_objc_msgSend_NativeHandle (class_ptr, Selector.GetHandle ("stp_errorFromStripeResponse:"), handle));
+			return Runtime.GetNSObject<NSError>(ApiDefinition.Messaging.NativeHandle_objc_msgSend_NativeHandle (This.Handle, Selector.GetHandle ("stp_errorFromStripeResponse:"), handle));
 		}
 	}
 }
