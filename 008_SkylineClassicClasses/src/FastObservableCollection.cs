@@ -109,7 +109,7 @@ namespace Skyline.Classic.Classes
                 {
                     // Removes only the first equal item for each entry. Items that are not found
                     // are skipped without error.
-                    Items.Remove(item);
+                    Remove(item);
                 }
             }
             finally
