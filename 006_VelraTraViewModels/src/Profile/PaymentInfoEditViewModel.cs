@@ -113,7 +113,7 @@ public partial class PaymentInfoEditViewModel : ViewModelBase
         _errors.Clear();
         string format = $"MM/yy";
         // TryParseExact gives the first day of the month, e.g. "05/25" gives May 1, so a card is
-        // rejected as soon as that day has passed.
+        // rejected once that month has passed.
         bool validDate = DateTime.TryParseExact(FullExpirationDate, format, null, System.Globalization.DateTimeStyles.None, out DateTime date);
         string onlyNumbers = @"^[0-9]+$";
 
@@ -142,7 +142,7 @@ public partial class PaymentInfoEditViewModel : ViewModelBase
         {
             _errors.Add(_appResourceService.GetAppResourceValue("ExpirationDateValidation2"));
         }
-        else if (date < DateTime.Today)
+        else if (date.AddMonths(1) <= DateTime.Today)
         {
             _errors.Add(_appResourceService.GetAppResourceValue("ExpirationDateValidation3"));
         }
