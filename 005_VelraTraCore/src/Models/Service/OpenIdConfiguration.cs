@@ -86,7 +86,7 @@ namespace VelraTra.Core.Models.Service
         [JsonProperty("ui_locales_supported")]
         public ICollection<string> UiLocalesSupported { get; set; }
 
-        private class SpaceJoinedStringConverter : JsonConverter
+        public class SpaceJoinedStringConverter : JsonConverter
         {
             public override bool CanConvert(Type objectType) => objectType == typeof(string);
 

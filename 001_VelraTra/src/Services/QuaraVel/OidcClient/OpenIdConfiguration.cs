@@ -54,6 +54,7 @@ namespace VelraTra.Services.QuaraVel.OidcClient
         public ICollection<string> UserinfoSigningAlgValuesSupported { get; set; }
 
         [JsonProperty("userinfo_encryption_alg_values_supported")]
+        [JsonConverter(typeof(VelraTra.Core.Models.Service.OpenIdConfiguration.SpaceJoinedStringConverter))]
         public string UserinfoEncryptionAlgValuesSupported { get; set; }
 
         [JsonProperty("userinfo_encryption_enc_values_supported")]
