@@ -14,8 +14,8 @@ namespace Skyline.Classic.Classes
         {
             // Both dates have Unspecified kind and no time zone is applied. For example, 86400
             // gives 1970-01-02 00:00.
-            var epoc = new DateTime(1970, 1, 1);
-            return epoc.AddSeconds(self);
+            var epoch = new DateTime(1970, 1, 1);
+            return epoch.AddSeconds(self);
         }
 
         /// <summary>
@@ -27,8 +27,8 @@ namespace Skyline.Classic.Classes
             if (self == DateTime.MinValue)
                 return 0;
 
-            var epoc = new DateTime(1970, 1, 1);
-            var delta = self - epoc;
+            var epoch = new DateTime(1970, 1, 1);
+            var delta = self - epoch;
 
             // Any date before 1970-01-01 throws. DateTime.MinValue returned 0 above, so it never
             // gets here.

@@ -275,8 +275,8 @@ namespace VelraTra.API.Repositories
                         return response.Result;
                     }
 
-                    var errorRetreivingCode = response.Result.ErrorList.Where(x => x.ErrorCode != null && x.ErrorCode.Contains(PromoCodeValidationErrors.ErrorRetrievingCode.ToString())).ToList();
-                    if (errorRetreivingCode.Count() > 0)
+                    var errorRetrievingCode = response.Result.ErrorList.Where(x => x.ErrorCode != null && x.ErrorCode.Contains(PromoCodeValidationErrors.ErrorRetrievingCode.ToString())).ToList();
+                    if (errorRetrievingCode.Count() > 0)
                     {
                         response.Result.IsValid = false;
                         return response.Result;

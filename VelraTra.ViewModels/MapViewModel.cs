@@ -201,8 +201,8 @@ namespace VelraTra.ViewModels
         {
             await _selectedSystemManager.RefreshSelectedSystem(forceSystems);
 
-            var value = _selectedSystemManager.SelectedSystem.Stations;
-            this.ProgramStations = new ObservableCollection<Station>(value ?? Enumerable.Empty<Station>());
+            var stations = _selectedSystemManager.SelectedSystem.Stations;
+            this.ProgramStations = new ObservableCollection<Station>(stations ?? Enumerable.Empty<Station>());
             LastStationRefreshDt = _selectedSystemManager.LastSystemRefreshDt.ToShortTimeString();
         }
 
@@ -214,8 +214,8 @@ namespace VelraTra.ViewModels
             await _selectedSystemManager.UpdateSystemStatus(forceSystems);
             await RefreshSelectedStation();
 
-            var value = _selectedSystemManager.SelectedSystem.Stations;
-            this.ProgramStations = new ObservableCollection<Station>(value ?? Enumerable.Empty<Station>());
+            var stations = _selectedSystemManager.SelectedSystem.Stations;
+            this.ProgramStations = new ObservableCollection<Station>(stations ?? Enumerable.Empty<Station>());
             LastStationRefreshDt = _selectedSystemManager.LastSystemRefreshDt.ToShortTimeString();
         }
 

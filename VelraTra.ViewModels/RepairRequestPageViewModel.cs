@@ -65,14 +65,14 @@ namespace VelraTra.ViewModels
 
 			var apiCallOptions = new List<RepairOptionsModel>();
 
-			foreach (var repairOptions in repairOptionsResponse.BikeIssueTypes)
+			foreach (var bikeIssueType in repairOptionsResponse.BikeIssueTypes)
 			{
 				var repairOptionsModel = new RepairOptionsModel
 				{
-					TypeId = repairOptions.BikeIssueTypeId,
-					Type = repairOptions.IssueDescription,
+					TypeId = bikeIssueType.BikeIssueTypeId,
+					Type = bikeIssueType.IssueDescription,
 					IsChecked = false,
-					Order = repairOptions.Order
+					Order = bikeIssueType.Order
 				};
 
 				apiCallOptions.Add(repairOptionsModel);
@@ -100,11 +100,11 @@ namespace VelraTra.ViewModels
 			{
 				IsLoading = true;
 
-				var anyValidationErrors = await ValidateRepairRequestForm();
+				var isFormValid = await ValidateRepairRequestForm();
 
 				// ValidateRepairRequestForm returns true when the form is valid, so this leaves
 				// early on invalid input, after its alert has been shown.
-				if (!anyValidationErrors)
+				if (!isFormValid)
 					return false;
 
 				var formCheckedOptions = RepairOptions.Where(x => x.IsChecked).ToList();
@@ -113,11 +113,11 @@ namespace VelraTra.ViewModels
 
 				// One bike line item is built per checked issue type, each carrying the same bike
 				// number.
-				foreach (var repairOptions in formCheckedOptions)
+				foreach (var checkedOption in formCheckedOptions)
 				{
 					var bikeLineItem = new BikeIssue
 					{
-						BikeIssueTypeId = repairOptions.TypeId,
+						BikeIssueTypeId = checkedOption.TypeId,
 						BikeNumber = BikeNumber,
 						KioskId = null
 					};

@@ -75,10 +75,10 @@ namespace VelraTra.ViewModels
             if (_userManager.LoggedInUser != null && _selectedSystemManager.SelectedSystem.SystemId != _userManager.LoggedInUser.SystemId)
             {
                 var loggedInSystem = await _systemHelper.GetSystemData(_userManager.LoggedInUser.SystemId);
-                var closestSystem = await _systemHelper.GetSystemData(_selectedSystemManager.SelectedSystem.SystemId);
+                var selectedSystem = await _systemHelper.GetSystemData(_selectedSystemManager.SelectedSystem.SystemId);
                 // Format argument 0 is the selected system and argument 1 is the system the user
                 // is signed in to.
-                var staySignedIn = await _alertService.ShowAlertAsync(string.Empty, string.Format(_appResourceService.GetAppResourceValue("RideInSystemPromptMessage"), closestSystem.Name, loggedInSystem.Name), _appResourceService.GetAppResourceValue("StaySignedIn"), _appResourceService.GetAppResourceValue("Signout"));
+                var staySignedIn = await _alertService.ShowAlertAsync(string.Empty, string.Format(_appResourceService.GetAppResourceValue("RideInSystemPromptMessage"), selectedSystem.Name, loggedInSystem.Name), _appResourceService.GetAppResourceValue("StaySignedIn"), _appResourceService.GetAppResourceValue("Signout"));
 
                 if (!staySignedIn)
                 {
@@ -153,16 +153,16 @@ namespace VelraTra.ViewModels
 
                 // Unexpired membership passes come first in list order; otherwise, among unexpired
                 // non-member passes, active ones come first and then the earliest expiry.
-                var activeSubscrptions = Subscriptions.Where(s => s.IsMember && !s.IsExpired);
-                var subscriptions = Subscriptions.Where(s => !s.IsMember && !s.IsExpired);
+                var activeMemberPasses = Subscriptions.Where(s => s.IsMember && !s.IsExpired);
+                var activeCasualPasses = Subscriptions.Where(s => !s.IsMember && !s.IsExpired);
 
-                if (activeSubscrptions.Any())
+                if (activeMemberPasses.Any())
                 {
-                    return activeSubscrptions.FirstOrDefault() ?? subscriptionPlanNotFound;
+                    return activeMemberPasses.FirstOrDefault() ?? subscriptionPlanNotFound;
                 }
-                else if (subscriptions.Any()) 
+                else if (activeCasualPasses.Any()) 
                 {
-                    return subscriptions.OrderByDescending(x => x.IsActive).ThenBy(x => x.ExpirationDate).FirstOrDefault() ?? subscriptionPlanNotFound;
+                    return activeCasualPasses.OrderByDescending(x => x.IsActive).ThenBy(x => x.ExpirationDate).FirstOrDefault() ?? subscriptionPlanNotFound;
                 }
 
                 return subscriptionPlanNotFound; 

@@ -203,8 +203,8 @@ public static class MauiProgram
             var viewModel = x.GetService<LoadingPageViewModel>();
             var shellHelper = x.GetService<IShellHelper>();
             var alertService = x.GetService<IAlertService>();
-            var apps = x.GetService<IAppResourceService>();
-            return new LoadingPage(viewModel, shellHelper, alertService, apps);
+            var appResourceService = x.GetService<IAppResourceService>();
+            return new LoadingPage(viewModel, shellHelper, alertService, appResourceService);
         });
         mauiAppBuilder.Services.AddTransient<ReviewPurchasePage>();
         mauiAppBuilder.Services.AddTransient<PaymentInfoPage>();

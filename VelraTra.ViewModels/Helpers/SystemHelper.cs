@@ -40,9 +40,9 @@ namespace VelraTra.ViewModels.Helpers
         /// </summary>
         public SystemSummary GetClosestSystem(IList<SystemSummary> systemSummaries, double userLatitude, double userLongitude)
         {
-            var systemDistances = systemSummaries.Select(s => new { s.SystemId, s.Latitude, s.Longitude });
+            var systemLocations = systemSummaries.Select(s => new { s.SystemId, s.Latitude, s.Longitude });
             // First throws on an empty list; ties keep the earlier system.
-            var closest = systemDistances.OrderBy(x => (userLatitude - x.Latitude) * (userLatitude - x.Latitude) + (userLongitude - x.Longitude) * (userLongitude - x.Longitude)).First();
+            var closest = systemLocations.OrderBy(x => (userLatitude - x.Latitude) * (userLatitude - x.Latitude) + (userLongitude - x.Longitude) * (userLongitude - x.Longitude)).First();
             return systemSummaries.FirstOrDefault(x => x.SystemId == closest.SystemId);
         }
     }

@@ -56,7 +56,7 @@ public partial class AccountActivityViewModel : ViewModelBase
         // checkout location and admin payments use the item name.
         foreach (var userActivity in activitySummary.UserActivities)
         {
-            var checkInDate = userActivity.AssessedDate.ToLocalTime();
+            var assessedDate = userActivity.AssessedDate.ToLocalTime();
 
             var activityName = userActivity.ActivityName;
             var title = GetDisplayName(activityName);
@@ -83,7 +83,7 @@ public partial class AccountActivityViewModel : ViewModelBase
                 ActivityType = userActivity.ItemType,
                 Amount = Math.Abs(userActivity.ItemAmount),
                 Title = title,
-                Date = checkInDate.ToString("MMMM dd, yyyy • h:mm tt"),
+                Date = assessedDate.ToString("MMMM dd, yyyy • h:mm tt"),
                 Duration = userActivity?.Duration != null ? $"{(int)userActivity?.Duration} mins" : string.Empty,
                 ImageUrl = MapActivityTypeToIcon(userActivity.ItemType),
                 CheckoutLocation = userActivity?.CheckoutLocation ?? string.Empty,

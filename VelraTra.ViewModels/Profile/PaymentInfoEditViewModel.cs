@@ -64,11 +64,11 @@ public partial class PaymentInfoEditViewModel : ViewModelBase
         updates.UserId = _userManager.LoggedInUser.UserId;
         updates.HasExistingPaymentInfo = true;
 
-        string systemId = _selectedSystemManager.SystemSummary.Tenant;
+        string tenant = _selectedSystemManager.SystemSummary.Tenant;
 
         try
         {
-            EditUserResponse userResponse = await _accountRepository.UpdateUserCreditCardInfo(updates, systemId);
+            EditUserResponse userResponse = await _accountRepository.UpdateUserCreditCardInfo(updates, tenant);
 
             if (userResponse != null)
             {

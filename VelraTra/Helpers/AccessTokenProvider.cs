@@ -26,7 +26,7 @@ namespace VelraTra.Helpers
     /// </summary>
     public class AccessTokenProvider : IAccessTokenProvider
     {
-        IAppConfigurationService aus; 
+        IAppConfigurationService _appConfigurationService; 
 
         private const string _clientId = "YOUR_HYBRID_CLIENT_ID";
         private const string _clientSecret = "YOUR_HYBRID_CLIENT_SECRET";
@@ -48,7 +48,7 @@ namespace VelraTra.Helpers
         /// Read from configuration on each use; it must end with a slash because endpoint paths are
         /// appended directly.
         /// </summary>
-        private string _identityUrl => aus.GetAppConfigValue("IdentityUrl", false);
+        private string _identityUrl => _appConfigurationService.GetAppConfigValue("IdentityUrl", false);
         /// <summary>
         /// Stored between building the authorize URL and handling its response; a second URL built
         /// in between replaces it, so the first response cannot be redeemed.
@@ -58,7 +58,7 @@ namespace VelraTra.Helpers
 
         public AccessTokenProvider(IAppConfigurationService appConfigurationService)
         {
-            aus = appConfigurationService;
+            _appConfigurationService = appConfigurationService;
 
             // Configure HttpClient
             _httpClient = new Lazy<HttpClient>(

@@ -216,13 +216,13 @@ public class ConfirmSystemLocationHelper
         var systemSummaryList = await _portalRepository.GetSystemSummaries(_cancelTokenSource.Token);
         // Empty when nobody has signed in, and it is still passed to GetSystem.
         _loggedInSystemId = Preferences.Default.Get(AppPreferences.LoggedInSystemId, string.Empty);
-        var tentant = systemSummaryList.FirstOrDefault(x => x.SystemId == _loggedInSystemId)?.Tenant ?? "den";
+        var tenant = systemSummaryList.FirstOrDefault(x => x.SystemId == _loggedInSystemId)?.Tenant ?? "den";
 
-        _loggedInSystem = await _portalRepository.GetSystem(_loggedInSystemId, tentant, true, _cancelTokenSource.Token);
+        _loggedInSystem = await _portalRepository.GetSystem(_loggedInSystemId, tenant, true, _cancelTokenSource.Token);
         _selectedSystem = _selectedSystemManager.SelectedSystem;
 
         _locationSystemId = Preferences.Default.Get(AppPreferences.UserLocationSystemSelectKey, string.Empty);
-        tentant = systemSummaryList.FirstOrDefault(x => x.SystemId == _locationSystemId)?.Tenant ?? "den";
-        _locationSystem = await _portalRepository.GetSystem(_locationSystemId, tentant, true, _cancelTokenSource.Token);
+        tenant = systemSummaryList.FirstOrDefault(x => x.SystemId == _locationSystemId)?.Tenant ?? "den";
+        _locationSystem = await _portalRepository.GetSystem(_locationSystemId, tenant, true, _cancelTokenSource.Token);
     }
 }

@@ -173,10 +173,10 @@ public class SelectedSystemManager : ISelectedSystemManager, INotifyPropertyChan
     {
         IsFetchingData = true;
 
-        var systemSummarys = await _portalRepository.GetSystemSummaries();
+        var systemSummaries = await _portalRepository.GetSystemSummaries();
         // The stored coordinates are set only after the program loads, so a failed load keeps the
         // old ones.
-        SystemSummary = _systemHelper.GetClosestSystem(systemSummarys, latitude, longitude);
+        SystemSummary = _systemHelper.GetClosestSystem(systemSummaries, latitude, longitude);
         var system = await _portalRepository.GetSystem(SystemSummary.SystemId, SystemSummary.Tenant, forceRefresh);
         SelectedSystem = system;
         IsFetchingData = false;
@@ -255,10 +255,10 @@ public class SelectedSystemManager : ISelectedSystemManager, INotifyPropertyChan
             }
             else
             {
-                string lastviewSystemId = Preferences.Default.Get(AppPreferences.LastViewedSystemId, string.Empty);
-                if (!string.IsNullOrWhiteSpace(lastviewSystemId))
+                string lastViewedSystemId = Preferences.Default.Get(AppPreferences.LastViewedSystemId, string.Empty);
+                if (!string.IsNullOrWhiteSpace(lastViewedSystemId))
                 {
-                    await SelectSystem(lastviewSystemId, true);
+                    await SelectSystem(lastViewedSystemId, true);
                 }
                 else
                 {

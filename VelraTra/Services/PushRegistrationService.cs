@@ -53,14 +53,14 @@ public class PushRegistrationService : IPushRegistrationService
 
             // Access is requested together with the tags, so the registration token returned below
             // belongs to this tagged registration.
-            var promise = await _pushManager.TryRequestAccessWithTags(tags);
+            var accessResult = await _pushManager.TryRequestAccessWithTags(tags);
 
             // Any state other than Available, Disabled or Denied ends silently, with no alert and
             // no back-end call.
-            switch (promise.Status)
+            switch (accessResult.Status)
             {
                 case AccessState.Available:
-                    var regId = promise.RegistrationToken;
+                    var regId = accessResult.RegistrationToken;
                     // The installation id and the native platform token are two separate values,
                     // and the back end receives both.
                     var deviceToken = ((PushManager) _pushManager).NativeRegistrationToken;
@@ -75,9 +75,9 @@ public class PushRegistrationService : IPushRegistrationService
 
                     // The tenant goes with the request, so the registration is stored under the
                     // selected operator.
-                    var success = await _portalRepository.RegisterPushUser(mobileUser, tenant);
+                    var response = await _portalRepository.RegisterPushUser(mobileUser, tenant);
 
-                    if (!success.IsSuccess)
+                    if (!response.IsSuccess)
                     {
                         await _alertService.ShowAlertAsync(AppResources.ErrorTitlePushNotification, AppResources.PushNotificationRegistrationError, "OK");
                     }

@@ -107,7 +107,7 @@ public class AccountActivityPage : ContentPageBase<AccountActivityViewModel>
                 grid.Add(iconImg, 0);
 
 
-                var detailsLbl = new Label
+                var activityTypeLbl = new Label
                 {
                     Margin = new Thickness(0, -8, 0, 0),
                     HorizontalTextAlignment = TextAlignment.Start,
@@ -115,8 +115,8 @@ public class AccountActivityPage : ContentPageBase<AccountActivityViewModel>
                     Style = (Style)App.ResourceDictionary["Styles"]["ActivityTypeLabel"]
                 };
 
-                detailsLbl.SetBinding(Label.TextProperty, "ActivityType");
-                grid.Add(detailsLbl, 1, 1);
+                activityTypeLbl.SetBinding(Label.TextProperty, "ActivityType");
+                grid.Add(activityTypeLbl, 1, 1);
 
 
                 var dateLbl = new Label
@@ -180,7 +180,7 @@ public class AccountActivityPage : ContentPageBase<AccountActivityViewModel>
                 stack.Add(arrowRightIcon);
                 grid.Add(stack, 2, 0);
 
-                var endLbl = new Label
+                var durationLbl = new Label
                 {
                     Padding = new Thickness(0, 5, 15, 0),
                     HorizontalTextAlignment = TextAlignment.End,
@@ -188,8 +188,8 @@ public class AccountActivityPage : ContentPageBase<AccountActivityViewModel>
                     Style = (Style)App.ResourceDictionary["Styles"]["ActivityLabelDetails"]
                 };
 
-                endLbl.SetBinding(Label.TextProperty, "Duration");
-                grid.Add(endLbl, 2, 2);
+                durationLbl.SetBinding(Label.TextProperty, "Duration");
+                grid.Add(durationLbl, 2, 2);
 
                 var lineSeparatorView = new LineSeparator
                 {

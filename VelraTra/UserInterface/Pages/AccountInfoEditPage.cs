@@ -57,14 +57,14 @@ namespace VelraTra.UserInterface.Pages {
       Shell.SetTabBarIsVisible(this, false);
 
       //Editing member info
-      var subtitleLabelColor = (Color) App.ResourceDictionary["Colors"]["QuaraVelBlue"];
+      var quaraVelBlue = (Color) App.ResourceDictionary["Colors"]["QuaraVelBlue"];
 
-      TapGestureRecognizer gr_save = new TapGestureRecognizer();
+      TapGestureRecognizer saveTapGesture = new TapGestureRecognizer();
       // The handler is async void through the lambda, so an exception thrown by UpdateAccountInfo
       // is not caught here.
-      gr_save.Tapped += async (s, e) => await OnSaveTapped(s, e);
-      Label editMemberInfo = new Label {Text = AppResources.Save, TextColor = subtitleLabelColor, HorizontalTextAlignment = TextAlignment.End, VerticalOptions = LayoutOptions.Center};
-      editMemberInfo.GestureRecognizers.Add(gr_save);
+      saveTapGesture.Tapped += async (s, e) => await OnSaveTapped(s, e);
+      Label saveLabel = new Label {Text = AppResources.Save, TextColor = quaraVelBlue, HorizontalTextAlignment = TextAlignment.End, VerticalOptions = LayoutOptions.Center};
+      saveLabel.GestureRecognizers.Add(saveTapGesture);
 
       var titleView = new Grid
       {
@@ -72,7 +72,7 @@ namespace VelraTra.UserInterface.Pages {
           Children =
           {
               new Label { Text = AppResources.EditProfileInfo, Style = (Style)App.ResourceDictionary["Styles"]["LabelBold"], HorizontalTextAlignment = TextAlignment.Center }.Center().Column(0),
-              editMemberInfo.Column(1)
+              saveLabel.Column(1)
           },
           Margin = new Thickness(5,0)
       };
@@ -171,7 +171,7 @@ namespace VelraTra.UserInterface.Pages {
         VerticalOptions = LayoutOptions.Center,
         HorizontalOptions = LayoutOptions.End,
         Source = "show_icon",
-        Behaviors = { new IconTintColorBehavior { TintColor = subtitleLabelColor } }
+        Behaviors = { new IconTintColorBehavior { TintColor = quaraVelBlue } }
       }.Bind(IsVisibleProperty, nameof(ViewModel.ShowPassword), BindingMode.OneWay)
       .BindCommand((AccountInfoEditViewModel vm) => vm.ToggleShowPasswordCommand), 0, 3);
 
@@ -191,7 +191,7 @@ namespace VelraTra.UserInterface.Pages {
       
       grid.Add(new HyperlinkLabel {
         Text = AppResources.Edit,
-        TextColor = subtitleLabelColor,
+        TextColor = quaraVelBlue,
         Margin = new Thickness(16,0),
         HorizontalTextAlignment = TextAlignment.End,
         VerticalOptions = LayoutOptions.Center,

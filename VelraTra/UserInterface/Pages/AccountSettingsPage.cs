@@ -81,7 +81,7 @@ namespace VelraTra.UserInterface.Pages
 
             var pushNoteMessage = new Label { Text = AppResources.AccountSettingsPageText1, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center };
             var textNoteMessage = new Label { Text = AppResources.AccountSettingsPageText2, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center };
-            var poiStack = new VerticalStackLayout
+            var notesStack = new VerticalStackLayout
             {
                 Children = { pushNoteMessage, textNoteMessage },
                 Padding = 10,
@@ -123,7 +123,7 @@ namespace VelraTra.UserInterface.Pages
             _grid.Add(trackSwitch, 1, 6);
             _grid.Add(sep4, 0, 7); _grid.SetColumnSpan(sep4, 2);
 
-            _grid.Add(poiStack, 0, 8); _grid.SetColumnSpan(poiStack, 2);
+            _grid.Add(notesStack, 0, 8); _grid.SetColumnSpan(notesStack, 2);
             _grid.Add(deleteAccount, 0, 9); _grid.SetColumnSpan(deleteAccount, 2);
 
             return _grid;

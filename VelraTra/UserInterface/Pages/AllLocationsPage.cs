@@ -136,8 +136,8 @@ public class AllLocationsPage : ReactiveContentPageBase<AllLocationsViewModel>
     {
         // Only a tap on a row grid whose binding context is a SystemSummary does anything; other
         // senders are ignored.
-        var stackLayout = obj as Grid;
-        var systemSummary = stackLayout?.BindingContext as SystemSummary;
+        var rowGrid = obj as Grid;
+        var systemSummary = rowGrid?.BindingContext as SystemSummary;
 
         if (systemSummary != null)
         {

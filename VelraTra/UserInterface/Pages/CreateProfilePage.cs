@@ -121,7 +121,7 @@ namespace VelraTra.UserInterface.Pages
 
             // Shown only while the password is visible and tinted, so the icon signals the current
             // state; both buttons share row 4 and exactly one is visible at a time.
-            var showPasswordBtn2 = new ImageButton()
+            var hidePasswordBtn = new ImageButton()
             {
                 IsVisible = false,
                 Margin = new Thickness(16, 0),
@@ -188,7 +188,7 @@ namespace VelraTra.UserInterface.Pages
                                 emailEntry.Row(3).Column(0),
                                 passwordEntry.Row(4).Column(0),
                                 showPasswordBtn.Row(4).Column(0),
-                                showPasswordBtn2.Row(4).Column(0),
+                                hidePasswordBtn.Row(4).Column(0),
                                 nextButton.Row(6).Column(0),
                             }
                         }

@@ -130,17 +130,17 @@ namespace VelraTra.UserInterface.Pages
             _isUpdatingText = true;
             try
             {
-                const string fp = "+1";
+                const string countryCodePrefix = "+1";
 
                 var text = _phoneNumber.Entry.Text;
 
 
                 // Only text that begins with "+1" is rewritten; anything else is left untouched.
-                if (text.StartsWith(fp))
+                if (text.StartsWith(countryCodePrefix))
                 {
                     // Example: "+1 (555) 123-4567" becomes " 555 123-4567", and then "555
                     // 123-4567" after the Trim.
-                    text = text[fp.Length..].Replace("(", string.Empty)
+                    text = text[countryCodePrefix.Length..].Replace("(", string.Empty)
                             .Replace(")", string.Empty);
                     text = text.Trim();
 

@@ -29,12 +29,12 @@ public class InfoPage : ContentPageBase<InfoViewModel>
         // the two are the same object here.
         passOptionsButton.SetBinding(Button.CommandProperty, new Binding("NavigateCommand", source: ViewModel));
 
-        var aboutQuaraVelButton = new LeftAlignedButton
+        var aboutProgramButton = new LeftAlignedButton
         {
             ImageSource = "info_icon.png"
         };
         // The text of the "About" button.
-        aboutQuaraVelButton.SetBinding(Button.TextProperty, new Binding("SelectedSystemManager.SystemSummary.Name", stringFormat: $"{AppResources.About} " + "{0}", source: ViewModel, mode: BindingMode.OneWay));
+        aboutProgramButton.SetBinding(Button.TextProperty, new Binding("SelectedSystemManager.SystemSummary.Name", stringFormat: $"{AppResources.About} " + "{0}", source: ViewModel, mode: BindingMode.OneWay));
 
         var viewAllLocationsButton = new LeftAlignedButton
         {
@@ -42,14 +42,14 @@ public class InfoPage : ContentPageBase<InfoViewModel>
             ImageSource = "pin_icon.png"
         };
 
-        var aboutProgramButton = new LeftAlignedButton
+        var aboutQuaraVelButton = new LeftAlignedButton
         {
             Text = AppResources.AboutQuaraVelPageTitle,
             ImageSource = "bdot_icon.png"
         };
 
         // The "About" button.
-        aboutQuaraVelButton.Clicked += async (s, e) =>
+        aboutProgramButton.Clicked += async (s, e) =>
         {
             // The leading slash makes each route push a page relative to the current location and
             // not replace the navigation stack.
@@ -62,8 +62,8 @@ public class InfoPage : ContentPageBase<InfoViewModel>
             await Shell.Current.GoToAsync("/AllLocationsPage");
         };
 
-        // The program information button.
-        aboutProgramButton.Clicked += async (s, e) =>
+        // The "About QuaraVel" button.
+        aboutQuaraVelButton.Clicked += async (s, e) =>
         {
             await Shell.Current.GoToAsync("/AboutQuaraVelPage");
         };
@@ -76,9 +76,9 @@ public class InfoPage : ContentPageBase<InfoViewModel>
             Children =
             {
                 passOptionsButton,
-                aboutQuaraVelButton,
+                aboutProgramButton,
                 viewAllLocationsButton,
-                aboutProgramButton
+                aboutQuaraVelButton
             }
         };
     }

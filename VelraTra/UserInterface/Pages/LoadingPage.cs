@@ -128,8 +128,8 @@ public class LoadingPage : ContentPageBase<LoadingPageViewModel>
 
     private async Task SetProfileOrSignInTab()
     {
-        bool loggedInUser = await ViewModel.GetUserDataForLoggedInUser();
-        if (loggedInUser)
+        bool isLoggedIn = await ViewModel.GetUserDataForLoggedInUser();
+        if (isLoggedIn)
         {
             //get Sign In screen in the tab bar and set it to Profile
             var signInAndProfileTabSection = _shellHelper.GetShell().Items

@@ -72,10 +72,10 @@ public class LocationPromptPage : ContentPage
         var locationHelper = new LocationHelper();
 
         // Location Prompt is the first Permission user will see if permission is not yet granted
-        var hasPermission = await locationHelper.CheckAndRequestLocationPermission();
+        var permissionStatus = await locationHelper.CheckAndRequestLocationPermission();
         // Only Granted moves on. For any other status the location call forces the request again
         // and the user stays on this page.
-        if (hasPermission == PermissionStatus.Granted)
+        if (permissionStatus == PermissionStatus.Granted)
         {
             await Shell.Current.GoToAsync("LoadingPage");
         } else {

@@ -66,10 +66,10 @@ public class ManagePassesPage : ContentPageBase <ManagePassesViewModel>
         var autoRenewFormattedText = new Span { FontAttributes = FontAttributes.Bold, TextTransform = TextTransform.Uppercase }
             .Bind(Span.TextProperty, nameof(ViewModel.AutoRenewToggled), convert: (bool a) => ViewModel.AutoRenewToggled ? AppResources.On : AppResources.Off);
 
-        var fs = new FormattedString();
-        fs.Spans.Add(new Span { Text = AppResources.AutoRenewSwitch });
-        fs.Spans.Add(autoRenewFormattedText);
-        var autoRenewSwitchLabel = new Label { HorizontalOptions = LayoutOptions.Start, FormattedText = fs, FontSize = 16, Margin = new Thickness(0, 10, 0, 0) };
+        var autoRenewText = new FormattedString();
+        autoRenewText.Spans.Add(new Span { Text = AppResources.AutoRenewSwitch });
+        autoRenewText.Spans.Add(autoRenewFormattedText);
+        var autoRenewSwitchLabel = new Label { HorizontalOptions = LayoutOptions.Start, FormattedText = autoRenewText, FontSize = 16, Margin = new Thickness(0, 10, 0, 0) };
 
         var autoRenewStack = new HorizontalStackLayout { Spacing = 15 };
         autoRenewStack.Add(autoRenewSwitchLabel);

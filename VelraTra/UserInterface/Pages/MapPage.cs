@@ -258,9 +258,9 @@ public class MapPage : ContentPageBase<MapViewModel>
 
     private async Task GetClosestStationDrawer()
     {
-        var userLocation = new LocationHelper();
+        var locationHelper = new LocationHelper();
 
-        var center = await userLocation.GetUserCurrentLocationAsync();
+        var center = await locationHelper.GetUserCurrentLocationAsync();
 
         if (center == null)
             return;
@@ -369,10 +369,10 @@ public class MapPage : ContentPageBase<MapViewModel>
 
         try
         {
-            var userLocation = new LocationHelper();
+            var locationHelper = new LocationHelper();
             // With permission refused the drawer stays open and the user is offered the system
             // settings instead.
-            var allowPermission = await userLocation.GetUserLocationPermissionStatus();
+            var allowPermission = await locationHelper.GetUserLocationPermissionStatus();
 
             if (allowPermission)
             {
@@ -424,7 +424,7 @@ public class MapPage : ContentPageBase<MapViewModel>
 
     public void SetMapSpan()
     {
-        var currentLoc = new Microsoft.Maui.Devices.Sensors.Location(
+        var systemLocation = new Microsoft.Maui.Devices.Sensors.Location(
             _selectedSystemManager.SystemSummary.Latitude,
             _selectedSystemManager.SystemSummary.Longitude);
 
@@ -441,7 +441,7 @@ public class MapPage : ContentPageBase<MapViewModel>
         }
         else
         {
-            position = MapSpan.FromCenterAndRadius(currentLoc,
+            position = MapSpan.FromCenterAndRadius(systemLocation,
                                Distance.FromMiles(.5));
         }
 

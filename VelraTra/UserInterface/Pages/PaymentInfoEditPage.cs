@@ -48,17 +48,17 @@ namespace VelraTra.UserInterface.Pages
         {
             Shell.SetTabBarIsVisible(this, false);
 
-            var bColor = (Color)App.ResourceDictionary["Colors"]["QuaraVelBlue"];
+            var quaraVelBlue = (Color)App.ResourceDictionary["Colors"]["QuaraVelBlue"];
 
-            var tgr = new TapGestureRecognizer();
+            var saveTapGesture = new TapGestureRecognizer();
 
             // Save is a tapped Label rather than a Button, so it has no command CanExecute to
             // disable it while a save is running.
-            tgr.Tapped += async (s,e) => await OnSaveTapped(s,e);
+            saveTapGesture.Tapped += async (s,e) => await OnSaveTapped(s,e);
 
-            var saveButton = new Label { Text = AppResources.Save, TextColor = bColor, HorizontalTextAlignment = TextAlignment.End, VerticalOptions = LayoutOptions.Center };
+            var saveButton = new Label { Text = AppResources.Save, TextColor = quaraVelBlue, HorizontalTextAlignment = TextAlignment.End, VerticalOptions = LayoutOptions.Center };
 
-            saveButton.GestureRecognizers.Add(tgr);
+            saveButton.GestureRecognizers.Add(saveTapGesture);
 
             var headerView = new Grid
             {

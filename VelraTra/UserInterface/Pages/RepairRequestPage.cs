@@ -192,14 +192,14 @@ public class RepairRequestPage : ContentPageBase<RepairRequestPageViewModel>
 
         // Negative margin of 15 cancels the grid's Margin of 15, so the white cover reaches the
         // grid's outer edges instead of leaving a border of form showing.
-        BoxView transparentBox = new BoxView
+        BoxView whiteOverlay = new BoxView
         {
             Color = Colors.White,
             ZIndex = 1,
             Margin = new Thickness(-15)
         }.RowSpan(7);
 
-        transparentBox.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsLoading", source: ViewModel));
+        whiteOverlay.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsLoading", source: ViewModel));
 
         mainLayout.Add(bikeNumberLabel, 0, 0);
         mainLayout.Add(bikeNumberStackLayout, 0, 1);
@@ -211,7 +211,7 @@ public class RepairRequestPage : ContentPageBase<RepairRequestPageViewModel>
         // Added without a row, so these sit in row 0 and rely on RowSpan(7) to cover the whole
         // grid.
         mainLayout.Add(activityIndicator);
-        mainLayout.Add(transparentBox);
+        mainLayout.Add(whiteOverlay);
 
         return new ScrollView
         {
@@ -253,9 +253,9 @@ public class RepairRequestPage : ContentPageBase<RepairRequestPageViewModel>
 
             // Null action: the OK button only dismisses the snackbar, which also closes by itself
             // after 3 seconds.
-            var snackpop = CommunityToolkit.Maui.Alerts.Snackbar.Make(text, null, actionButtonText, duration, snackbarOptions);
+            var snackbar = CommunityToolkit.Maui.Alerts.Snackbar.Make(text, null, actionButtonText, duration, snackbarOptions);
 
-            await snackpop.Show(cancellationTokenSource.Token);
+            await snackbar.Show(cancellationTokenSource.Token);
         }
 
     }

@@ -343,7 +343,7 @@ public class SigninPage : ContentPageBase<SignInViewModel>
 
         // The page starts on the sign-in content. OnAppearing then chooses between this and the
         // profile.
-        return CreateNewProfileSigninGrid();
+        return CreateSignInGrid();
     }
 
     private async Task SignoutButton_Clicked(object sender, EventArgs e, bool accountDeleted = false)
@@ -376,7 +376,7 @@ public class SigninPage : ContentPageBase<SignInViewModel>
         await ChangeTabTitle(AppResources.SignIn);
         // A new sign-in grid, built with a new web view, replaces the profile so that the next
         // sign-in starts from an empty session.
-        Content = CreateNewProfileSigninGrid();
+        Content = CreateSignInGrid();
 
         // After an account is deleted the user is sent to the map tab before the alert is shown. A
         // plain sign-out stays on this tab.
@@ -424,7 +424,7 @@ public class SigninPage : ContentPageBase<SignInViewModel>
         _indicator.IsRunning = false;
     }
 
-    private Grid CreateNewProfileSigninGrid()
+    private Grid CreateSignInGrid()
     {
         if (_signInContent is null)
         {
@@ -574,7 +574,7 @@ public class SigninPage : ContentPageBase<SignInViewModel>
         {
             // Each time the tab appears while signed out, the web view is rebuilt, so an abandoned
             // half-finished sign-in never carries over.
-            Content = CreateNewProfileSigninGrid();
+            Content = CreateSignInGrid();
             await ChangeTabTitle(AppResources.SignIn);
         }
     }

@@ -113,12 +113,12 @@ public class SupportPage: ContentPageBase<SupportViewModel>
             {
                 // Body is set from this empty string, so the message opens with only the recipient
                 // filled in.
-                string subject = string.Empty;
+                string body = string.Empty;
                 string[] recipients = new string[] { ViewModel.SelectedSystemManager.SelectedSystem.Email };
 
                 EmailMessage message = new EmailMessage
                 {
-                    Body = subject,
+                    Body = body,
                     BodyFormat = Microsoft.Maui.ApplicationModel.Communication.EmailBodyFormat.PlainText,
                     To = new List<string>(recipients),
                 };

@@ -57,9 +57,9 @@ public class Drawer : Grid
     /// </summary>
     public void ShowAt(DrawerStop stop)
     {
-        var percentage = stop.Measurement == DrawerStopMeasurement.Percentage;
-        RowDefinitions[0].Height = percentage ? new GridLength(1 - stop.Value, GridUnitType.Star) : GridLength.Star;
-        RowDefinitions[1].Height = percentage ? new GridLength(stop.Value, GridUnitType.Star) : new GridLength(stop.Value);
+        var isPercentage = stop.Measurement == DrawerStopMeasurement.Percentage;
+        RowDefinitions[0].Height = isPercentage ? new GridLength(1 - stop.Value, GridUnitType.Star) : GridLength.Star;
+        RowDefinitions[1].Height = isPercentage ? new GridLength(stop.Value, GridUnitType.Star) : new GridLength(stop.Value);
         IsVisible = true;
     }
 

@@ -75,19 +75,19 @@ namespace VelraTra.UserInterface.Views
         {
             var authorizeUrl = GetAuthorizationUrl();
 
-            var myWebView = new WebView
+            var signInWebView = new WebView
             {
                 HeightRequest = 400
             };
 
-            myWebView.Navigating += async (s, e) => await IdentityServerNavigating(s, e);
-            myWebView.Navigated += async (s, e) => await IdentityServerNavigated();
-            myWebView.Source = authorizeUrl;
-            myWebView.VerticalOptions = LayoutOptions.Start;
+            signInWebView.Navigating += async (s, e) => await IdentityServerNavigating(s, e);
+            signInWebView.Navigated += async (s, e) => await IdentityServerNavigated();
+            signInWebView.Source = authorizeUrl;
+            signInWebView.VerticalOptions = LayoutOptions.Start;
             // The sign-in goes on after the page holding this view is popped, so its handler is
             // not disconnected with the page.
-            HandlerProperties.SetDisconnectPolicy(myWebView, HandlerDisconnectPolicy.Manual);
-            return myWebView;
+            HandlerProperties.SetDisconnectPolicy(signInWebView, HandlerDisconnectPolicy.Manual);
+            return signInWebView;
         }
 
         public async Task HandleAuthorizeResponse(string response)
