@@ -351,10 +351,8 @@ namespace VelraTra.API.Repositories
             var accessToken = await _accessTokenProvider.GetAnonymousAccessToken();
 
             var uri = _uriHelper.BuildGatewayUri("/mobile/smscode", tenant.ToLower(), null);
-            var response = await _requestProvider.PostAsync<RequestVerificationCode, VerificationCode>
+            return await _requestProvider.PostAsync<RequestVerificationCode, VerificationCode>
                 (uri, requestVerificationCode, accessToken, string.Empty, ct);
-
-            return response;
         }
 
         /// <summary>
@@ -519,10 +517,8 @@ namespace VelraTra.API.Repositories
                 var accessToken = await _accessTokenProvider.GetAnonymousAccessToken();
 
                 var uri = _uriHelper.BuildGatewayUri($"/renteradvisory/repairrequest", tenant.ToLower(), null);
-                var response = await _requestProvider.PostAsync<RepairRequest, RepairRequestResponse>
+                return await _requestProvider.PostAsync<RepairRequest, RepairRequestResponse>
                     (uri, repairRequest, accessToken, string.Empty, ct);
-
-                return response;
             }
             catch (Exception ex)
             {

@@ -69,13 +69,11 @@ namespace VelraTra.ViewModels
                 ? "/PassOptionsPage"
                 : "/InAppPurchasesNotSupportedPage";
 
-            var command = new RelayCommand(async () =>
+            NavigateCommand = new RelayCommand(async () =>
             {
                 await _navigationProvider.GoToAsync(navPageRoute,
                     animate: true);
             });
-
-            NavigateCommand = command;
         }
 
     }

@@ -386,7 +386,7 @@ namespace VelraTra.ViewModels
         public void BuildNavigateCommand()
         {
             // Relay command needs input and output to be the same type, therefore use async void to bubble up
-            var cmd = new RelayCommand<BikeInfo>(async (bikeInfo) =>
+            this.NavigateCommand = new RelayCommand<BikeInfo>(async (bikeInfo) =>
             {
                 if (_dockButtonBusy)
                 {
@@ -493,8 +493,6 @@ namespace VelraTra.ViewModels
                     _dockButtonBusy = false;
                 }
             });
-
-            this.NavigateCommand = cmd;
         }
 
         public void CloseDrawer()

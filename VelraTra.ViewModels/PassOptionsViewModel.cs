@@ -112,10 +112,10 @@ namespace VelraTra.ViewModels
 
         #region Commands
         [RelayCommand]
-        private async Task PassOptionSelected(MembershipPlan item)
+        private async Task PassOptionSelected(MembershipPlan pass)
         {
-            // Ignores a null or non-plan argument instead of navigating.
-            if (item is not MembershipPlan pass) return;
+            // Ignores a null argument instead of navigating.
+            if (pass is null) return;
 
             // The pass is handed to the details page through the shared registration manager
             // rather than a navigation parameter.

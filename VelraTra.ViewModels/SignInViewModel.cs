@@ -132,10 +132,9 @@ namespace VelraTra.ViewModels
         public string FormattedPhoneNumber => Regex.Replace(PhoneNumber ?? string.Empty, @"(\d{3})(\d{3})(\d{4})", "($1) $2-$3");
         public string CreditCardLastFour => _userManager.LoggedInUser?.CardLastFour ?? string.Empty;
         /// <summary>
-        /// With no user the value falls back to -1 before the enum cast, so the text is whatever
-        /// CardType has for -1, or "-1".
+        /// With no user the value falls back to CardType.None, so the text is "None".
         /// </summary>
-        public string CreditCardType => ((CardType) (_userManager.LoggedInUser?.CardType ?? -1)).ToString();
+        public string CreditCardType => ((CardType) (_userManager.LoggedInUser?.CardType ?? (int)CardType.None)).ToString();
         public List<Subscription>? Subscriptions => _userManager.LoggedInUser?.Subscriptions;
         /// <summary>
         /// PrimaryPass is raised when LoggedInUser changes, like the other user-derived

@@ -97,12 +97,7 @@ public partial class PaymentInfoViewModel : ViewModelBase, IApplyQueryParameters
     #region ---- Public methods ----
     public async Task<bool> ValidateCardDetailsAsync()
     {
-        var validationPassed = await Validate();
-        if (!validationPassed)
-        {
-            return false;
-        }
-        return true;
+        return await Validate();
     }
 
     #endregion

@@ -411,12 +411,7 @@ public partial class ReviewPurchaseViewModel : ViewModelBase, IApplyQueryParamet
 
         // A new handler is attached every time this runs and is never removed, so after repeated
         // taps one successful payment can complete the purchase more than once.
-        _platformPaymentAuthorizer.PaymentSuccess += async (arg) =>
-        {
-            // A payload of another type turns into null here.
-            var payBundle = arg as PlatformSpecificPayBundle;
-            await ApplePayCompletePurchase(payBundle);
-        };
+        _platformPaymentAuthorizer.PaymentSuccess += async (payBundle) => await ApplePayCompletePurchase(payBundle);
     }
 
     /// <summary>

@@ -84,7 +84,7 @@ namespace VelraTra.Helpers
             // The boolean formats as "False", so the value sent is "darkmode:False".
             var acrValues = $"tenant:{tenant} systemid:{systemId} darkmode:{false}";
 
-            var authorizationUrl = authorizeUrl.CreateAuthorizeUrl(
+            return authorizeUrl.CreateAuthorizeUrl(
                 clientId: _clientId,
                 responseType: "code id_token",
                 scope: _clientScopes,
@@ -94,8 +94,6 @@ namespace VelraTra.Helpers
                 acrValues: acrValues,
                 codeChallenge: challenge,
                 codeChallengeMethod: OidcConstants.CodeChallengeMethods.Sha256);
-
-            return authorizationUrl;
         }
 
         /// <summary>
@@ -112,7 +110,7 @@ namespace VelraTra.Helpers
             var challenge = CreateCodeChallenge(_verifier);
             var acrValues = $"tenant:{tenant} systemid:{systemId} name:{user.FirstName} darkmode:{false}";
 
-            var authorizationUrl = authorizeUrl.CreateAuthorizeUrl(
+            return authorizeUrl.CreateAuthorizeUrl(
                 clientId: _clientId,
                 responseType: "code id_token",
                 scope: _clientScopes,
@@ -122,8 +120,6 @@ namespace VelraTra.Helpers
                 acrValues: acrValues,
                 codeChallenge: challenge,
                 codeChallengeMethod: OidcConstants.CodeChallengeMethods.Sha256);
-
-            return authorizationUrl;
         }
 
         private static string CreateCodeChallenge(string verifier)
@@ -323,8 +319,7 @@ namespace VelraTra.Helpers
 
                     if (response.IsSuccessStatusCode)
                     {
-                        var configuration = JsonConvert.DeserializeObject<OpenIdConfiguration>(content);
-                        _configuration = configuration;
+                        _configuration = JsonConvert.DeserializeObject<OpenIdConfiguration>(content);
 
                         return new ServiceResult<bool>()
                         {

@@ -155,8 +155,7 @@ public class SelectedSystemManager : ISelectedSystemManager, INotifyPropertyChan
 
         var systemSummaryList = await _portalRepository.GetSystemSummaries();
         SystemSummary = systemSummaryList.FirstOrDefault(x => x.SystemId == systemId);
-        var system = await _portalRepository.GetSystem(SystemSummary.SystemId, SystemSummary.Tenant, forceRefresh);
-        SelectedSystem = system;
+        SelectedSystem = await _portalRepository.GetSystem(SystemSummary.SystemId, SystemSummary.Tenant, forceRefresh);
         IsFetchingData = false;
 
         if (resetFullRefreshTimer)
@@ -177,8 +176,7 @@ public class SelectedSystemManager : ISelectedSystemManager, INotifyPropertyChan
         // The stored coordinates are set only after the program loads, so a failed load keeps the
         // old ones.
         SystemSummary = _systemHelper.GetClosestSystem(systemSummaries, latitude, longitude);
-        var system = await _portalRepository.GetSystem(SystemSummary.SystemId, SystemSummary.Tenant, forceRefresh);
-        SelectedSystem = system;
+        SelectedSystem = await _portalRepository.GetSystem(SystemSummary.SystemId, SystemSummary.Tenant, forceRefresh);
         IsFetchingData = false;
 
         if (resetFullRefreshTimer)

@@ -28,7 +28,7 @@ namespace VelraTra.Core.Models.Kiosk
         /// </summary>
         public static KioskType Clone(this KioskType kioskType)
         {
-            var returnModel = new KioskType
+            return new KioskType
             {
                 Id = kioskType.Id,
                 Name = kioskType.Name,
@@ -43,8 +43,6 @@ namespace VelraTra.Core.Models.Kiosk
                 IsExclusive = kioskType.IsExclusive,
                 UsesDeviceService = kioskType.UsesDeviceService,
             };
-
-            return returnModel;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace VelraTra.Core.Models.Membership
         /// </summary>
         public static MembershipPlan Clone(this MembershipPlan membershipPlan)
         {
-            var returnModel = new MembershipPlan
+            return new MembershipPlan
             {
                 PlanId = membershipPlan.PlanId,
                 Name = membershipPlan.Name,
@@ -49,8 +49,6 @@ namespace VelraTra.Core.Models.Membership
                 IsMember = membershipPlan.IsMember,
                 DisplayOrder = membershipPlan.DisplayOrder
             };
-
-            return returnModel;
         }
     }
 

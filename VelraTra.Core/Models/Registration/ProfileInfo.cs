@@ -35,7 +35,7 @@ namespace VelraTra.Core.Models.Registration
         /// </summary>
         public static ProfileInfo Clone(this ProfileInfo profileInfo)
         {
-            var returnModel = new ProfileInfo
+            return new ProfileInfo
             {
                 FirstName = profileInfo.FirstName,
                 LastName = profileInfo.LastName,
@@ -47,8 +47,6 @@ namespace VelraTra.Core.Models.Registration
                 AcceptedEula = profileInfo.AcceptedEula,
                 PromoCode = profileInfo.PromoCode
             };
-
-            return returnModel;
         }
     }
 }

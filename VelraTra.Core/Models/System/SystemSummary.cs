@@ -33,7 +33,7 @@ namespace VelraTra.Core.Models.System
         /// </summary>
         public static SystemSummary Clone(this SystemSummary systemSummary)
         {
-            var returnModel = new SystemSummary
+            return new SystemSummary
             {
                 ProgramId = systemSummary.ProgramId,
                 SystemId = systemSummary.SystemId,
@@ -45,8 +45,6 @@ namespace VelraTra.Core.Models.System
                 State = systemSummary.State,
                 Logo = systemSummary.Logo
             };
-
-            return returnModel;
         }
     }
 }

@@ -5,8 +5,6 @@ namespace VelraTra.UserInterface.Pages;
 /// </summary>
 public class PlaceholderPage : ContentPage {
     public PlaceholderPage() {
-        var label = new Label { Text = "Hello world" };
-
-        Content = label;
+        Content = new Label { Text = "Hello world" };
     }
 }

@@ -104,7 +104,7 @@ namespace VelraTra.UserInterface.Views
 
             Children.Add(new Label
             {
-                Text = GetDockNumber(DockNumber?.ToString()),
+                Text = GetDockNumber(DockNumber),
                 FontFamily = "AvalonBold",
                 FontAttributes = FontAttributes.Bold,
                 FontSize = isCheckoutView ? 22 : 36,
