@@ -251,7 +251,7 @@ namespace VelraTra.API.Repositories
                 // "SPRING" and plan "7" with no email give "promoCode=SPRING&planId=7".
                 if (email != null)
                 {
-                    parameters += "&email=" + email;
+                    parameters += "&email=" + Uri.EscapeDataString(email);
                 }
                 var uri = _uriHelper.BuildGatewayUri($"/mobile/promocode", tenant, parameters);
                 var response = await _requestProvider.GetAsync<ValidatePromotionCodeResponse>(uri, accessToken, ct);
