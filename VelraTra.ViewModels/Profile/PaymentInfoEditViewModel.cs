@@ -91,6 +91,9 @@ public partial class PaymentInfoEditViewModel : ViewModelBase
             // The verify email goes out only after a successful update, or when the response is
             // null.
             await _accountRepository.SendVerifyAccountEmail(_userManager.LoggedInUser.PreferredUsername);
+            // Reloads the logged-in user so the profile shows the saved card before success is
+            // reported.
+            await _userManager.GetUserDataForLoggedInUser();
             await _alertService.ShowAlertAsync(_appResourceService.GetAppResourceValue("AlertMessageCreditCardUpdateSucessTitle"), _appResourceService.GetAppResourceValue("AlertMessageCreditCardUpdateSucessMessage"), "OK");
             return success;
         }

@@ -110,7 +110,7 @@ public static class Api
     /// <summary>Raw query values: a "+" of an email arrives as a space.</summary>
     public static string Plus(string value) => value?.Trim().Replace(' ', '+');
 
-    /// <summary>The activity cursor is DateTime.ToString() in the device's culture, meant as UTC.</summary>
+    /// <summary>The activity cursor: the app sends the UTC time in the culture-invariant round-trip form ("o"), escaped.</summary>
     public static DateTime? ParseCursor(string raw)
     {
         if (string.IsNullOrWhiteSpace(raw))

@@ -80,10 +80,10 @@ public class AccountJobTests
     }
 
     [Theory]
-    [InlineData("5555555555554444", "Your payment information has been updated.", "4444")]
-    [InlineData("4000000000000002", "The card was declined.", "4242")]
-    [InlineData("4242424242424241", "The card number is not valid.", "4242")]
-    public async Task EditPaymentInfo_GatewayKeepsTheCardItAccepts(string number, string message, string lastFour)
+    [InlineData("5555555555554444", "Your payment information has been updated.", "4444", "MasterCard (*4444)")]
+    [InlineData("4000000000000002", "The card was declined.", "4242", "Visa (*4242)")]
+    [InlineData("4242424242424241", "The card number is not valid.", "4242", "Visa (*4242)")]
+    public async Task EditPaymentInfo_GatewayKeepsTheCardItAccepts(string number, string message, string lastFour, string shown)
     {
         await using var rider = await SignedIn();
         await OpenEdit(rider, 1);
@@ -98,6 +98,10 @@ public class AccountJobTests
         Assert.Equal(lastFour, Rider(rider).Card.LastFour);
         if (lastFour == "4444")
             Assert.Equal((2, DateTime.Today.Year + 4), (Rider(rider).Card.ExpirationMonth, Rider(rider).Card.ExpirationYear));
+        else
+            await rider.Phone.Back();
+        // The profile reads the card the app now holds for the rider.
+        await rider.See(shown);
     }
 
     /// <summary>Opening Manage passes with auto-renew on saves the switch once (its Toggled fires as the page loads it).</summary>
