@@ -144,8 +144,8 @@ public class SelectedSystemManager : ISelectedSystemManager, INotifyPropertyChan
     }
 
     /// <summary>
-    /// An unknown id makes FirstOrDefault return null, and reading SystemSummary then throws. The
-    /// stored location is cleared because this pick does not use coordinates.
+    /// An id that is no longer in the summary list is picked again by location, as on a first
+    /// start. The stored location is cleared because this pick does not use coordinates.
     /// </summary>
     public async Task SelectSystem(string systemId, bool forceRefresh = false, bool resetFullRefreshTimer = false)
     {
@@ -154,7 +154,13 @@ public class SelectedSystemManager : ISelectedSystemManager, INotifyPropertyChan
         _userLongitude = 0;
 
         var systemSummaryList = await _portalRepository.GetSystemSummaries();
-        SystemSummary = systemSummaryList.FirstOrDefault(x => x.SystemId == systemId);
+        var systemSummary = systemSummaryList.FirstOrDefault(x => x.SystemId == systemId);
+        if (systemSummary is null)
+        {
+            await UseUserLocationToSetSystemId(forceRefresh);
+            return;
+        }
+        SystemSummary = systemSummary;
         SelectedSystem = await _portalRepository.GetSystem(SystemSummary.SystemId, SystemSummary.Tenant, forceRefresh);
         IsFetchingData = false;
 

@@ -52,6 +52,20 @@ public class MapJobTests
         Assert.DoesNotContain("Union Station", rider.Phone.Screen());
     }
 
+    /// <summary>A stored program that the gateway no longer offers is picked again by location instead of leaving the start on its loading page.</summary>
+    [Fact]
+    public async Task Stored_program_that_is_gone_is_picked_again_by_location()
+    {
+        await using var rider = await RiderSession.Start(phone => phone.Location = Denver);
+        await rider.Phone.Tap("Skip");
+        await rider.See("pin Union Station");
+        rider.Store.Systems.RemoveAll(s => s.SystemId == "quaravel_denver");
+
+        await rider.Restart();
+
+        await rider.See("pin State St & Capitol Square");
+    }
+
     [Fact]
     public async Task Pin_shows_bikes_by_type_and_open_docks_and_refresh_and_auto_update_bring_the_gateways_changes()
     {

@@ -7,8 +7,8 @@ namespace VelraTra.Core.Models.Registration
     /// </summary>
     public class MobileRegistrationRequestV3Model : MobileRegistrationRequest
     {
-        public bool? FullfillCard { get; set; }
-        public IEnumerable<MobileRegistrationAdditionalRiderModel> AdditionalRiders { get; set; }
+        public new bool? FullfillCard { get => base.FullfillCard; set => base.FullfillCard = value; }
+        public new IEnumerable<MobileRegistrationAdditionalRiderModel> AdditionalRiders { get => base.AdditionalRiders; set => base.AdditionalRiders = value; }
 
         public MobileCardInfoModel MobileCardInfo { get; set; }
     }
